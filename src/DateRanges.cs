@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Globalization;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing.Printing;
-using GemBoxInterop;
 using Microsoft.VisualBasic;
-using DateHlpDay;
-using Helpers;
 
 namespace Belrilin
 {
@@ -17,6 +17,63 @@ namespace Belrilin
     /// <seealso cref="System.Windows.Forms.Form" />
     public partial class DateRanges : System.Windows.Forms.Form
     {
+        /// <summary>
+        /// True once the user has confirmed, at the start of an intrawell run, that the stored
+        /// background date ranges are to be used. Set by the analysis code; false by default.
+        /// </summary>
+        public static bool bUsing = false;
+
+        /// <summary>
+        /// Builds the form: the tree is a copy of the View's tree in the same order (constituent
+        /// "name (units)" with every well under it), and both date lists hold the data file's
+        /// sample dates as M/d/yyyy plus the special entries. Checks and ranges are read at Shown.
+        /// </summary>
+        public DateRanges()
+        {
+            InitializeComponent();
+
+            treeviewGroup.BeginUpdate();
+            foreach (TreeNode tnC in Program.vwCurrentView.treeviewGroup.Nodes)
+            {
+                TreeNode tnNew = treeviewGroup.Nodes.Add(tnC.Text);
+                foreach (TreeNode tn in tnC.Nodes)
+                {
+                    tnNew.Nodes.Add(tn.Text);
+                }
+            }
+            treeviewGroup.EndUpdate();
+
+            cmbxStartDate.Items.Add("[Unchanged]");
+            cmbxStartDate.Items.Add("[Remove]");
+            cmbxEndDate.Items.Add("[Most Recent]");
+            cmbxEndDate.Items.Add("[Unchanged]");
+            cmbxEndDate.Items.Add("[Remove]");
+            using (OleDbConnection myConnection = new OleDbConnection(Program.dbConnectString))
+            {
+                myConnection.Open();
+                OleDbCommand cmd = myConnection.CreateCommand();
+                cmd.CommandText = "SELECT DISTINCT sampledate FROM data ORDER BY sampledate";
+                using (OleDbDataReader sqlReader = cmd.ExecuteReader())
+                {
+                    while (sqlReader.Read())
+                    {
+                        // No '-' in the date text: ranges are split on it.
+                        string strDate = sqlReader.GetDateTime(0).ToString("M/d/yyyy", CultureInfo.InvariantCulture);
+                        if (!cmbxStartDate.Items.Contains(strDate))
+                        {
+                            cmbxStartDate.Items.Add(strDate);
+                            cmbxEndDate.Items.Add(strDate);
+                        }
+                    }
+                }
+            }
+            // The start defaults to the first sample date; the end is left for the user to pick.
+            if (cmbxStartDate.Items.Count > 2)
+            {
+                cmbxStartDate.SelectedIndex = 2;
+            }
+        }
+
         /// <summary>
         /// Handles the Click event of the btnSetOverall control.
         /// </summary>
@@ -146,6 +203,7 @@ namespace Belrilin
                                         if (Util.request(tnC.Text + " " + tn.Text + " has a background start date prior to the overall start date you are attempting to set.  Background should be part of the overall date range.", MessageBoxIcon.Exclamation, "Stop", "Continue") != "Continue")
                                         {
                                             treeviewGroup.EndUpdate();
+                                            restoreSnapshot();
                                             return;
                                         }
                                     }
@@ -154,6 +212,7 @@ namespace Belrilin
                                         if (Util.request(tnC.Text + " " + tn.Text + " has a background end date after the overall start date you are attempting to set.  Background should be part of the overall date range.", MessageBoxIcon.Exclamation, "Stop", "Continue") != "Continue")
                                         {
                                             treeviewGroup.EndUpdate();
+                                            restoreSnapshot();
                                             return;
                                         }
                                     }
@@ -198,6 +257,7 @@ namespace Belrilin
                     }
                 }
                 readSavedDateRanges(strTempFileName);
+                setLblStatus();
                 return;
             }
             btnSave.Enabled = true;
@@ -530,6 +590,18 @@ namespace Belrilin
             sr.Close();
         }
         /// <summary>
+        /// Mono's ToolStripItemCollection.Find does not look into submenus, so otherMenuStrip_Opened would add every
+        /// view's items again at each opening; they are removed here and added once there.
+        /// </summary>
+        private void otherMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            otherMenuStrip_Check_Where_Pair_IsSelectedInView.DropDownItems.Clear();
+            otherMenuStrip_Check_Where_Pair_IsNotSelectedInView.DropDownItems.Clear();
+            otherMenuStrip_UnCheck_Where_Pair_IsSelectedInView.DropDownItems.Clear();
+            otherMenuStrip_UnCheck_Where_Pair_IsNotSelectedInView.DropDownItems.Clear();
+        }
+
+        /// <summary>
         /// Handles the Opened event of the otherMenuStrip control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
@@ -541,7 +613,7 @@ namespace Belrilin
             for (int i = 0; i < files.Length; i++)
             {
                 // Removes the extension and the folder, so each *.vi1 file gives one view name.
-                files[i] = files[i].Remove(files[i].LastIndexOf('.')).Substring(files[i].LastIndexOf('\\') + 1);  //remove last extension and directory
+                files[i] = Path.GetFileNameWithoutExtension(files[i]);  //remove last extension and directory
                 if (files[i] == View.tmpViewName)
                 {
                     continue;
@@ -858,6 +930,576 @@ namespace Belrilin
                 }
             }
             Util.getCoolPrintPreviewDialog("Belrilin Print Preview", printEventHandler, false, false, false, false).ShowDialog();
+        }
+        /// <summary>
+        /// Prints the summary that btnPrint_Click leaves in Program.genericObject.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="PrintPageEventArgs"/> instance containing the event data.</param>
+        private void printEventHandler(object sender, PrintPageEventArgs e)
+        {
+            Program.header = "Date Ranges";
+            Program.printGenericHandler(sender, e);
+        }
+        /// <summary>
+        /// Returns the date range after "background:" (true) or "overall:" (false) in a node text
+        /// or a getThisLine line, as "start-end" with no trailing comma; "" when there is none.
+        /// </summary>
+        /// <param name="text">The node text or line.</param>
+        /// <param name="background">True for the background range, false for the overall range.</param>
+        /// <returns>System.String.</returns>
+        public static string extractDateRange(string text, bool background)
+        {
+            string strLabel = background ? "background:" : "overall:";
+            int i = text.IndexOf(strLabel);
+            if (i < 0)
+            {
+                return "";
+            }
+            return text.Substring(i + strLabel.Length).Split(' ')[0].TrimEnd(',');
+        }
+        /// <summary>
+        /// Returns the range part of a node text, everything after the well name, such as
+        /// "background:a-b, overall:c-d"; "" for a node with no range.
+        /// </summary>
+        /// <param name="text">The node text.</param>
+        /// <returns>System.String.</returns>
+        public static string extractDateRange(string text)
+        {
+            int i = text.IndexOf(' ');
+            return i < 0 ? "" : text.Substring(i + 1);
+        }
+        /// <summary>
+        /// True when the date ranges file exists and holds at least one overall range.
+        /// </summary>
+        /// <param name="fn">The date ranges file name.</param>
+        /// <returns><c>true</c> if overall date ranges exist, <c>false</c> otherwise.</returns>
+        public static bool overallDateRangesExist(string fn)
+        {
+            if (!File.Exists(fn))
+            {
+                return false;
+            }
+            foreach (string line in File.ReadLines(fn))
+            {
+                if (line.Contains("overall:"))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        /// <summary>
+        /// True when the file exists.
+        /// </summary>
+        /// <param name="fn">The file name.</param>
+        /// <returns><c>true</c> if the file exists, <c>false</c> otherwise.</returns>
+        private static bool fileExists(string fn)
+        {
+            return File.Exists(fn);
+        }
+        /// <summary>
+        /// Checks each constituent that has a checked pair (and unchecks the others), expands the
+        /// constituents that have a checked pair or a pair with a range (all of them when
+        /// bExpandAll) and collapses the rest. Node texts are left alone.
+        /// </summary>
+        /// <param name="bExpandAll">if set to <c>true</c> every constituent is expanded.</param>
+        private void cleanUpTreeView(bool bExpandAll)
+        {
+            treeviewGroup.BeginUpdate();
+            foreach (TreeNode tnC in treeviewGroup.Nodes)
+            {
+                bool bExpand = bExpandAll;
+                bool bChecked = false;
+                foreach (TreeNode tn in tnC.Nodes)
+                {
+                    if (tn.Checked || tn.Text.Contains(" "))
+                    {
+                        bExpand = true;
+                    }
+                    if (tn.Checked)
+                    {
+                        bChecked = true;
+                    }
+                }
+                tnC.Checked = bChecked;
+                if (bExpand)
+                {
+                    tnC.Expand();
+                }
+                else
+                {
+                    tnC.Collapse();
+                }
+            }
+            treeviewGroup.EndUpdate();
+        }
+        /// <summary>
+        /// A user's check on a constituent checks or unchecks all its pairs. Checks made by the
+        /// code (reading saved checks, the Check/Uncheck menus, this cascade) arrive with
+        /// TreeViewAction.Unknown and do not cascade.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="TreeViewEventArgs"/> instance containing the event data.</param>
+        private void treeviewGroup_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            if (e.Action == TreeViewAction.Unknown)
+            {
+                return;
+            }
+            if (e.Node.Parent == null)
+            {
+                foreach (TreeNode tn in e.Node.Nodes)
+                {
+                    tn.Checked = e.Node.Checked;
+                }
+            }
+            setLblStatus();
+        }
+        /// <summary>
+        /// Checks (or unchecks) the pairs that are selected, or not selected, in a saved View, or
+        /// significant, or not significant, in a summary table. The command is in the item's Name.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void mnuTreeView_Click(object sender, EventArgs e)
+        {
+            string strName = ((ToolStripMenuItem)sender).Name;
+            string strChoice = strName.ToLower();
+            // "uncheck" contains "check", so it is tested first.
+            bool bCheck = !strChoice.Contains("othermenustrip_uncheck_");
+            treeviewGroup.BeginUpdate();
+            if (strChoice.Contains("inview_"))
+            {
+                // The view name keeps its case (file names are case-sensitive); '?' stands for a space.
+                string strView = strName.Substring(strChoice.IndexOf("inview_") + "inview_".Length).Replace('?', ' ');
+                string strFile = Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + strView + ".vi5";
+                if (!File.Exists(strFile))
+                {
+                    treeviewGroup.EndUpdate();
+                    Util.error("No stored selections exist for the View " + strView + ".");
+                    return;
+                }
+                bool bSelected = !strChoice.Contains("isnotselectedinview");
+                // One character per node in View-tree order, constituent first, '1' = checked. A
+                // pair is selected in the View when both its constituent and its well are checked.
+                using (StreamReader sr = new StreamReader(strFile))
+                {
+                    foreach (TreeNode tnC in treeviewGroup.Nodes)
+                    {
+                        bool bConstituentSelected = sr.Read() == '1';
+                        foreach (TreeNode tn in tnC.Nodes)
+                        {
+                            if ((sr.Read() == '1' && bConstituentSelected) == bSelected)
+                            {
+                                tn.Checked = bCheck;
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                SummaryTable st = null;
+                string strReportType = strChoice.Substring(strChoice.IndexOf("summarytable_") + "summarytable_".Length);
+                foreach (SummaryTable.reportType rt in Enum.GetValues(typeof(SummaryTable.reportType)))
+                {
+                    if (strReportType == rt.ToString().ToLower())
+                    {
+                        st = new SummaryTable(rt, false, true);
+                        break;
+                    }
+                }
+                bool bSignificant = !strChoice.Contains("isnotsignificant");
+                foreach (TreeNode tnC in treeviewGroup.Nodes)
+                {
+                    foreach (TreeNode tn in tnC.Nodes)
+                    {
+                        string strWell = tn.Text.Split(' ')[0];
+                        if (bSignificant ? st.paramWellSignificant(tnC.Text, strWell) : st.paramWellNotSignificant(tnC.Text, strWell))
+                        {
+                            tn.Checked = bCheck;
+                        }
+                    }
+                }
+            }
+            treeviewGroup.EndUpdate();
+            setLblStatus();
+        }
+        /// <summary>
+        /// Handles the Click event of the btnSetBackground control: the mirror of Set Overall for
+        /// background ranges, which should lie inside the pair's overall range.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void btnSetBackground_Click(object sender, EventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            if (this.cmbxEndDate.Text == "")
+            {
+                Util.error("You must select an End Date.");
+                return;
+            }
+            string strEndDate = cmbxEndDate.Text;
+            if (strEndDate == "[Most Recent]")
+            {
+                strEndDate = "12/31/2099";
+            }
+            if (this.cmbxStartDate.Text == "[Unchanged]" || strEndDate == "[Unchanged]")
+            {
+                foreach (TreeNode tnC in treeviewGroup.Nodes)
+                {
+                    foreach (TreeNode tn in tnC.Nodes)
+                    {
+                        if (tn.Checked && !tn.Text.Contains("background:"))
+                        {
+                            Util.error("In order to set the start or end date to [Unchanged], every checked node must have a Background date range set.");
+                            return;
+                        }
+                    }
+                }
+            }
+            bool remove = this.cmbxStartDate.Text == "[Remove]" || strEndDate == "[Remove]";
+            if (!remove && strEndDate != "[Unchanged]" && this.cmbxStartDate.Text != "[Unchanged]")
+            {
+                if (DateTime.Parse(strEndDate) <= DateTime.Parse(cmbxStartDate.Text))
+                {
+                    Util.error("Start date must be earlier than end date.");
+                    return;
+                }
+            }
+
+            save(strTempFileName);
+            treeviewGroup.BeginUpdate();
+            int intLineCount = 0;
+            foreach (TreeNode tnC in treeviewGroup.Nodes)
+            {
+                foreach (TreeNode tn in tnC.Nodes)
+                {
+                    if (tn.Text.StartsWith("DELETED ") || tn.Text == "DELETED")
+                    {
+                        continue;
+                    }
+                    string oldText = tn.Text;
+                    if (tn.Checked)
+                    {
+                        string strRange = "";
+                        if (!remove)
+                        {
+                            string strStart = this.cmbxStartDate.Text == "[Unchanged]" ? extractDateRange(oldText, true).Split('-')[0] : cmbxStartDate.Text;
+                            string strEnd = strEndDate == "[Unchanged]" ? extractDateRange(oldText, true).Split('-')[1] : strEndDate;
+                            string strOverall = extractDateRange(oldText, false);
+                            if (strOverall != "" && (DateTime.Parse(strStart) < DateTime.Parse(strOverall.Split('-')[0]) || DateTime.Parse(strEnd) > DateTime.Parse(strOverall.Split('-')[1])))
+                            {
+                                if (Util.request(tnC.Text + " " + tn.Text + ": the background date range " + strStart + "-" + strEnd + " lies outside the overall date range.  Background should be part of the overall date range.", MessageBoxIcon.Exclamation, "Stop", "Continue") != "Continue")
+                                {
+                                    treeviewGroup.EndUpdate();
+                                    restoreSnapshot();
+                                    return;
+                                }
+                            }
+                            strRange = strStart + "-" + strEnd;
+                        }
+                        setRange(tn, true, strRange);
+                    }
+                    if (tn.Text != oldText)
+                    {
+                        intLineCount++;
+                    }
+                }
+            }
+            treeviewGroup.EndUpdate();
+            confirmChanges(intLineCount);
+        }
+        /// <summary>
+        /// Replaces one range of a node: strips the existing "background:" (true) or "overall:"
+        /// (false) range in either of its two forms, then appends strRange (unless "") after a
+        /// comma when the other range is present, or after a space when it is not.
+        /// </summary>
+        /// <param name="tn">The pair node.</param>
+        /// <param name="bBackground">True for the background range.</param>
+        /// <param name="strRange">The new range "start-end", or "" to remove it.</param>
+        private static void setRange(TreeNode tn, bool bBackground, string strRange)
+        {
+            string strLabel = bBackground ? "background:" : "overall:";
+            string strText = tn.Text;
+            if (strText.Contains(", " + strLabel))
+            {
+                strText = strText.Remove(strText.IndexOf(", " + strLabel));
+            }
+            if (strText.Contains(" " + strLabel))
+            {
+                int i = strText.IndexOf(" " + strLabel);
+                strText = strText.Contains(", ") ? strText.Remove(i, strText.IndexOf(", ") - i + 1) : strText.Remove(i);
+            }
+            if (strRange != "")
+            {
+                strText += (strText.Contains(" ") ? ", " : " ") + strLabel + strRange;
+            }
+            tn.Text = strText;
+        }
+        /// <summary>
+        /// Undoes the edits since the last snapshot: every pair is stripped to its name and the
+        /// snapshot file is read back; then the status and buttons are refreshed.
+        /// </summary>
+        private void restoreSnapshot()
+        {
+            foreach (TreeNode tnC in treeviewGroup.Nodes)
+            {
+                foreach (TreeNode tn in tnC.Nodes)
+                {
+                    tn.Text = tn.Text.Split(' ')[0];
+                }
+            }
+            readSavedDateRanges(strTempFileName);
+            setLblStatus();
+        }
+        /// <summary>
+        /// Reports the number of changed pairs; OK keeps them (and enables Save), Cancel restores
+        /// the snapshot.
+        /// </summary>
+        /// <param name="intLineCount">The number of changed pairs.</param>
+        private void confirmChanges(int intLineCount)
+        {
+            setLblStatus();
+            if (Util.request(intLineCount.ToString() + " constituent/" + Program.strMP.ToLower() + " pairs modified.", MessageBoxIcon.Information, "OK", "Cancel") != "OK")
+            {
+                restoreSnapshot();
+                return;
+            }
+            btnSave.Enabled = true;
+        }
+        /// <summary>
+        /// Handles the Click event of the btnSave control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            save();
+            btnSave.Enabled = false;
+        }
+        /// <summary>
+        /// Writes the date ranges to a file the user names (backgrnd.lst format).
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void btnSaveAs_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog sfd = new SaveFileDialog())
+            {
+                sfd.Title = "Save Date Ranges As";
+                sfd.Filter = "Date range files (*.lst)|*.lst|Text files (*.txt)|*.txt|All files (*.*)|*.*";
+                sfd.InitialDirectory = Util.folderFromFileName(Program.strOriginalFileName);
+                sfd.FileName = Program.currentDataFile + " date ranges.lst";
+                if (sfd.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                save(sfd.FileName);
+            }
+        }
+        /// <summary>
+        /// Handles the Click event of the btnOther control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void btnOther_Click(object sender, EventArgs e)
+        {
+            otherMenuStrip.Show(btnOther, 0, btnOther.Height);
+        }
+        /// <summary>
+        /// The Other menu's edits of the checked pairs: background = overall, overall =
+        /// background, replace a date, remove both ranges, and remove trends (move each background
+        /// start later until the background values show no Mann-Kendall trend). Program.readDataFile
+        /// is called from here directly: it recognises this method by name and then leaves the
+        /// values with excluded flags out of the query.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+        private void mnuOther_Click(object sender, EventArgs e)
+        {
+            string strName = ((ToolStripMenuItem)sender).Name;
+            string strOld = "";
+            string strNew = "";
+            DateTime dtOld = DateTime.MinValue;
+            DateTime dtNew = DateTime.MinValue;
+            if (strName == "otherMenuStrip_Replace")
+            {
+                strOld = Util.ask("Date to replace in the date ranges of the checked pairs (M/d/yyyy or [Most Recent]):");
+                if (strOld == "")
+                {
+                    return;
+                }
+                strNew = Util.ask("Replace " + strOld + " with (M/d/yyyy or [Most Recent]):");
+                if (strNew == "")
+                {
+                    return;
+                }
+                if (!DateTime.TryParse(strOld.Replace("[Most Recent]", "12/31/2099"), out dtOld) || !DateTime.TryParse(strNew.Replace("[Most Recent]", "12/31/2099"), out dtNew))
+                {
+                    Util.error("Invalid date.");
+                    return;
+                }
+                strNew = dtNew.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
+            }
+            Cursor.Current = Cursors.WaitCursor;
+            save(strTempFileName);
+            int intLineCount = 0;
+            treeviewGroup.BeginUpdate();
+            foreach (TreeNode tnC in treeviewGroup.Nodes)
+            {
+                DataStore ds = null;
+                foreach (TreeNode tn in tnC.Nodes)
+                {
+                    if (!tn.Checked || tn.Text.StartsWith("DELETED ") || tn.Text == "DELETED")
+                    {
+                        continue;
+                    }
+                    string oldText = tn.Text;
+                    string strBackground = extractDateRange(tn.Text, true);
+                    string strOverall = extractDateRange(tn.Text, false);
+                    switch (strName)
+                    {
+                        case "otherMenuStrip_BackgroundEQOverall":
+                            if (strOverall != "")
+                            {
+                                setRange(tn, true, strOverall);
+                            }
+                            break;
+                        case "otherMenuStrip_OverallEQBackground":
+                            if (strBackground != "")
+                            {
+                                setRange(tn, false, strBackground);
+                            }
+                            break;
+                        case "otherMenuStrip_RemoveDateRanges":
+                            tn.Text = tn.Text.Split(' ')[0];
+                            break;
+                        case "otherMenuStrip_Replace":
+                            foreach (bool bBackground in new bool[] { true, false })
+                            {
+                                string[] astrRange = extractDateRange(tn.Text, bBackground).Split('-');
+                                if (astrRange.Length != 2 || (DateTime.Parse(astrRange[0]) != dtOld && DateTime.Parse(astrRange[1]) != dtOld))
+                                {
+                                    continue;
+                                }
+                                astrRange[0] = DateTime.Parse(astrRange[0]) == dtOld ? strNew : astrRange[0];
+                                astrRange[1] = DateTime.Parse(astrRange[1]) == dtOld ? strNew : astrRange[1];
+                                if (DateTime.Parse(astrRange[1]) <= DateTime.Parse(astrRange[0]))
+                                {
+                                    treeviewGroup.EndUpdate();
+                                    Util.error(tnC.Text + " " + tn.Text + ": the start date must be earlier than the end date.");
+                                    restoreSnapshot();
+                                    return;
+                                }
+                                setRange(tn, bBackground, astrRange[0] + "-" + astrRange[1]);
+                            }
+                            break;
+                        case "otherMenuStrip_RemoveTrends":
+                            if (strBackground == "")
+                            {
+                                break;
+                            }
+                            if (ds == null)
+                            {
+                                int iConstID;
+                                string strConstituent = Util.removeEndParens(tnC.Text);
+                                using (OleDbConnection myConnection = new OleDbConnection(Program.dbConnectString))
+                                {
+                                    myConnection.Open();
+                                    OleDbCommand cmd = myConnection.CreateCommand();
+                                    cmd.CommandText = "SELECT constituentID FROM constituent WHERE name = ?";
+                                    cmd.Parameters.AddWithValue("?", strConstituent);
+                                    iConstID = (int)cmd.ExecuteScalar();
+                                }
+                                // readDataFile applies the stored overall ranges of the current
+                                // constituent, so it is this one for the call.
+                                string strSavedConstituent = Program.strCurrentConstituent;
+                                Program.strCurrentConstituent = strConstituent;
+                                try
+                                {
+                                    ds = Program.readDataFile(iConstID);
+                                }
+                                finally
+                                {
+                                    Program.strCurrentConstituent = strSavedConstituent;
+                                }
+                            }
+                            DateTime dtStart = DateTime.Parse(strBackground.Split('-')[0]);
+                            DateTime dtEnd = DateTime.Parse(strBackground.Split('-')[1]);
+                            // The values come ordered by point and date (readDataFile's ORDER BY).
+                            List<DataPoint> lstValues = new List<DataPoint>();
+                            foreach (DataPoint dp in ds)
+                            {
+                                if (dp.active && dp.date >= dtStart && dp.date <= dtEnd && dp.MP.strNameNoGradient.ToLower() == tn.Text.Split(' ')[0].ToLower())
+                                {
+                                    lstValues.Add(dp);
+                                }
+                            }
+                            int iFirst = 0;
+                            while (lstValues.Count - iFirst >= 5 && mannKendallTrend(lstValues.GetRange(iFirst, lstValues.Count - iFirst)))
+                            {
+                                iFirst++;
+                            }
+                            if (iFirst > 0)
+                            {
+                                Log.log("Background of " + tnC.Text + " " + tn.Text.Split(' ')[0] + " shows a trend; start moved from " + strBackground.Split('-')[0] + " to " + lstValues[iFirst].date.ToString("M/d/yyyy", CultureInfo.InvariantCulture) + ".");
+                                setRange(tn, true, lstValues[iFirst].date.ToString("M/d/yyyy", CultureInfo.InvariantCulture) + "-" + strBackground.Split('-')[1]);
+                            }
+                            break;
+                    }
+                    if (tn.Text != oldText)
+                    {
+                        intLineCount++;
+                    }
+                }
+            }
+            treeviewGroup.EndUpdate();
+            confirmChanges(intLineCount);
+        }
+        /// <summary>
+        /// Two-sided Mann-Kendall test at the 5% level (normal approximation with the tie
+        /// correction) on values in date order. Non-detects are ties below every detect.
+        /// </summary>
+        /// <param name="lstValues">The values, oldest first.</param>
+        /// <returns><c>true</c> if the values show a significant trend.</returns>
+        private static bool mannKendallTrend(List<DataPoint> lstValues)
+        {
+            int n = lstValues.Count;
+            double[] adValues = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                adValues[i] = lstValues[i].GetType() == typeof(NonDetect) ? double.MinValue : lstValues[i].ToDouble();
+            }
+            int iS = 0;
+            for (int i = 0; i < n - 1; i++)
+            {
+                for (int j = i + 1; j < n; j++)
+                {
+                    iS += Math.Sign(adValues[j].CompareTo(adValues[i]));
+                }
+            }
+            double dVar = n * (n - 1.0) * (2 * n + 5);
+            double[] adSorted = (double[])adValues.Clone();
+            Array.Sort(adSorted);
+            for (int i = 0; i < n; )
+            {
+                int t = 1;
+                while (i + t < n && adSorted[i + t] == adSorted[i])
+                {
+                    t++;
+                }
+                dVar -= t * (t - 1.0) * (2 * t + 5);
+                i += t;
+            }
+            dVar /= 18;
+            if (iS == 0 || dVar <= 0)
+            {
+                return false;
+            }
+            double dZ = (iS - Math.Sign(iS)) / Math.Sqrt(dVar);
+            return Math.Abs(dZ) > 1.96;
         }
     }
 }

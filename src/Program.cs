@@ -158,7 +158,7 @@ namespace Belrilin
                             cmd2.CommandText = "SELECT cas from constituent where name = ?";
                             cmd2.Parameters.AddWithValue("?", strCurrentConstituent ?? "");
                             string strCAS = (string)cmd2.ExecuteScalar();
-                            if (strCAS != "" && strCAS != "n/a")
+                            if (strCAS != null && strCAS != "" && strCAS != "n/a")
                             {
                                 return strCAS;
                             }
@@ -185,6 +185,7 @@ namespace Belrilin
                     value = value.Remove(value.Length - 1); // remove final space
                 }
                 strCurrentConstituent = value;
+                numSigDigits = 0;
                 try
                 {
                     using (OleDbConnection myConnection = new OleDbConnection(dbConnectString))
@@ -1149,6 +1150,7 @@ namespace Belrilin
                 {
                     foreach (int i in gValues.selectedMPIndices())
                     {
+                        fPQLForReplacement = -999;
                         MonitoringPoint m = MonitoringPoint.ampMPs[i];
                         Log.log("Processing " + m.strName + " for PQL replacement.");
                         DataStore ds = gValues.getThisMP(i);
@@ -1414,7 +1416,7 @@ namespace Belrilin
                                 Log.log("Three consecutive resamples found for " + gValues[i].MP.strName + " but resample plan is 1 of 3.  Resample processing for this constituent cancelled.");
                                 return;
                             }
-                            else if (i < gValues.Count - 2 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
+                            else if (i < gValues.Count - 1 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
                             {
                                 alstRemove.Add(i - 1);
                                 if (gValues[i].ToDouble() > gValues[i + 1].ToDouble())
@@ -1427,15 +1429,15 @@ namespace Belrilin
                                     Log.log(gValues[i].MP.strName + ": automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher resample = " + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")");
                                     alstRemove.Add(i + 1);
                                 }
+                                // This advances past the second resample so that it is not treated
+                                // as the start of a new resample group. The for loop then adds one more.
+                                i++;    // skip extra resamples
                             }
                             else
                             {
                                 Log.log(gValues[i].MP.strName + ": found 1 resample.  Automatic handling of resamples (1 of 3 plan) will remove the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and keep the resample.");
                                 alstRemove.Add(i - 1);
                             }
-                            // This advances past the second resample so that it is not treated as
-                            // the start of a new resample group. The for loop then adds one more.
-                            i++;    // skip extra resamples
                             break;
                         // 2 of 3 with two resamples drops the original and the lower resample,
                         // keeping the higher one. For example, resamples 4.0 and 3.0 keep 4.0.
@@ -1447,7 +1449,7 @@ namespace Belrilin
                                 Log.log("Three consecutive resamples found for " + gValues[i].MP.strName + " but resample plan is 2 of 3.  Resample processing for this constituent cancelled.");
                                 return;
                             }
-                            else if (i < gValues.Count - 2 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
+                            else if (i < gValues.Count - 1 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
                             {
                                 alstRemove.Add(i - 1);
                                 if (gValues[i].ToDouble() > gValues[i + 1].ToDouble())
@@ -1460,13 +1462,13 @@ namespace Belrilin
                                     Log.log(gValues[i].MP.strName + ": automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the lower resample = " + gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")");
                                     alstRemove.Add(i);
                                 }
+                                i++;    // skip extra resamples
                             }
                             else
                             {
                                 Log.log(gValues[i].MP.strName + ": found 1 resample.  Automatic handling of resamples (2 of 3 plan) will remove the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and keep the resample.");
                                 alstRemove.Add(i - 1);
                             }
-                            i++;    // skip extra resamples
                             break;
                         case "1 of 4":
                             if (i < gValues.Count - 3 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R") &&
@@ -1517,10 +1519,13 @@ namespace Belrilin
                                 {
                                     alstRemove.Add(i + 2);
                                 }
+                                // This skips the next two entries, which are the remaining
+                                // resamples of a 1-of-4 group. The loop increment then moves past the group.
+                                i += 2;
                             }
                             else
                             {
-                                if (i < gValues.Count - 2 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
+                                if (i < gValues.Count - 1 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
                                 {
                                     alstRemove.Add(i - 1);
                                     if (gValues[i].ToDouble() > gValues[i + 1].ToDouble())
@@ -1533,6 +1538,7 @@ namespace Belrilin
                                         Log.log(gValues[i].MP.strName + ": fount 2 resamples.  Automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher resample = " + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")");
                                         alstRemove.Add(i + 1);
                                     }
+                                    i++;    // skip the second resample
                                 }
                                 else
                                 {
@@ -1540,9 +1546,6 @@ namespace Belrilin
                                     alstRemove.Add(i - 1);
                                 }
                             }
-                            // This skips the next two entries, which are the remaining resamples
-                            // of a 1-of-4 group. The loop increment then moves past the group.
-                            i += 2;
                             break;
                         case "2 of 4":
                             if (i < gValues.Count - 3 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R") &&
@@ -1553,8 +1556,8 @@ namespace Belrilin
                                 return;
                             }
                             // 2 of 4 keeps the median of three resamples and drops the original.
-                            // Each "keep" test selects the value that is neither strictly highest
-                            // nor strictly lowest. For example, resamples 2, 5 and 3 keep 3.
+                            // Each "keep" flag marks the highest or the lowest resample, and the
+                            // flagged ones are removed. For example, resamples 2, 5 and 3 keep 3.
                             bool bKeepTheOriginal = false;
                             bool bKeepTheMiddle = false;
                             bool bKeepTheTop = false;
@@ -1587,26 +1590,30 @@ namespace Belrilin
                                 }
                                 Log.log(gValues[i].MP.strName + ": automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher and lower resamples = " + (bKeepTheOriginal ? gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")" : "") + (bKeepTheMiddle ? (bKeepTheOriginal ? ", " : "") + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")" : "") + (bKeepTheTop ? ", " + gValues[i + 2].ToDouble() + " (" + gValues[i + 2].date.ToShortDateString() + ")" : ""));
                                 alstRemove.Add(i - 1);
-                                if (!bKeepTheOriginal)
+                                if (bKeepTheOriginal)
                                 {
                                     alstRemove.Add(i);
                                 }
-                                if (!bKeepTheMiddle)
+                                if (bKeepTheMiddle)
                                 {
                                     alstRemove.Add(i + 1);
                                 }
-                                if (!bKeepTheTop)
+                                if (bKeepTheTop)
                                 {
                                     alstRemove.Add(i + 2);
                                 }
+                                i += 2;
                             }
                             else
                             {
                                 // With fewer than three resamples under 2 of 4, nothing for this
-                                // point is removed, but the loop still skips two entries.
+                                // point is removed; a second resample is skipped.
                                 Log.log("Expected 3 consecutive resamples but found fewer.  Not handling resamples for " + gValues[i].MP.strName + ".");
+                                if (i < gValues.Count - 1 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R"))
+                                {
+                                    i++;
+                                }
                             }
-                            i += 2;
                             break;
                         // An unrecognised plan text returns before any removal, so gValues is left
                         // as it was.
@@ -1708,9 +1715,10 @@ namespace Belrilin
                             Log.log("cmd.Connection.State = " + cmd.Connection.State);
                             Log.log("cmd.Connection.CommandText = " + cmd.CommandText);
                             // Only the missing-table error is rethrown, with diagnostic detail
-                            // logged; other lookup failures leave constID as it was.
+                            // logged; other lookup failures set constID to -1, which matches no rows.
                             throw new Exception("Code 8A12", new Exception(""));
                         }
+                        constID = -1;
                     }
                 }
 
@@ -1987,11 +1995,11 @@ namespace Belrilin
                         strDatCritSel = "AND False ";
                         alstDateParams = new List<object>();
                     }
-                    if (optionsInUse.tbxExcludeFlags.Text != "")
+                    if (optionsInUse.tbxExcludeFlags.Text != "" && (bViewEventFired || (bBatchMode && !optionsInUse.cbxShowDeselectedValuesTS.Checked && !optionsInUse.cbxShowDeselectedValuesDataPages.Checked)))
                     {
-                        foreach (char c in optionsInUse.tbxExcludeFlags.Text.ToUpper())
+                        foreach (char c in optionsInUse.tbxExcludeFlags.Text.TrimStart('-').ToUpper())
                         {
-                            strDatCritSel += " AND NOT userFlags LIKE ?";
+                            strDatCritSel += optionsInUse.tbxExcludeFlags.Text.StartsWith("-") ? " AND userFlags LIKE ?" : " AND NOT userFlags LIKE ?";
                             alstFlagParams.Add("%" + c.ToString() + "%");
                         }
                     }
@@ -2134,10 +2142,11 @@ namespace Belrilin
                         // flip: deselect if any values are NOT equal and log it
                         Log.log("Because first character of 'exclude flags' is a minus sign (-), the behavior is inverted and only those values containing the flags will be active.");
                         string strFlags = optionsInUse.tbxExcludeFlags.Text.ToLower();
-                        // In inverted mode each value starts inactive and is reactivated if its
-                        // flags contain any listed character.
+                        // In inverted mode each active value is made inactive and is reactivated
+                        // if its flags contain any listed character.
                         foreach (DataPoint dp in dsToReturn)
                         {
+                            if (!dp.active) continue;
                             dp.active = false;
                             foreach (char c in strFlags)
                             {

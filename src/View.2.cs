@@ -72,12 +72,16 @@ namespace Belrilin
 			// because this is complicated, we compact things to improve readability
 			int cConstChecked = 0;
 			int cWellsChecked = 0;
+			int iCheckedWell = -1; // tree index (= clbWells index) of a counted well, for the single-well subtitle
 			foreach (System.Windows.Forms.TreeNode n in Program.vwCurrentView.treeviewGroup.Nodes)
 				if (n.Checked)
 				{
 					foreach (System.Windows.Forms.TreeNode n2 in n.Nodes)
 						if (n2.Checked)
+						{
 							cWellsChecked++;
+							iCheckedWell = n2.Index;
+						}
 					// This counts wells under the first checked constituent that has any checked
 					// wells. That count becomes the reference for bSimilarWells below and for the
 					// subtitle.
@@ -144,7 +148,7 @@ namespace Belrilin
 			// subtitle label
 			string strWells;
 			if (cWellsChecked == 1)
-				strWells = Program.optionsInUse.cbxLabelUpgradient.Checked ? clbWells.CheckedItems[0].ToString() : clbWells.CheckedItems[0].ToString().Split(' ')[0];
+				strWells = Program.optionsInUse.cbxLabelUpgradient.Checked ? clbWells.Items[iCheckedWell].ToString() : clbWells.Items[iCheckedWell].ToString().Split(' ')[0];
 			else
 				strWells = cWellsChecked + " " + Program.strMP.ToLower() + (cWellsChecked == 1 ? "" : "s");
 			if (!bSimilarWells)
@@ -241,7 +245,7 @@ namespace Belrilin
 
 
 					foreach (DataPoint dp in data)
-						if (!(dp is NonDetect) || dp.isTrace(true))
+						if (dp.active && (!(dp is NonDetect) || dp.isTrace(true)))
 						{
 							standardizedSelectedData.Add(dp);
 							alstLogger.Add(dp.MP.strNameNoGradient + " " + Program.currentConstituent + " " + (bUseJustOneDate ? "" : dp.date.ToShortDateString()) + " " + dp.ToStringCompleteWithUnits());
@@ -400,6 +404,7 @@ namespace Belrilin
 
 						foreach (DataPoint dp in Program.viewDataSet)
                         {
+							if (!dp.active) continue;
 							DataPoint dpXposed = dp;
 							if (dp is NonDetect)
 							{

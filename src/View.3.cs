@@ -15,7 +15,7 @@ public partial class View : Form
 		string[] files = Directory.GetFiles(Application.StartupPath + "\\util\\" + Program.currentDataFile, "*.vi1");
 		for (int i = 0; i < files.Length; i++)
 		{
-			files[i] = files[i].Remove(files[i].LastIndexOf('.')).Substring(files[i].LastIndexOf('\\') + 1);
+			files[i] = Path.GetFileNameWithoutExtension(files[i]);
 			// The view named by tmpViewName is skipped and gets no menu entries.
 			if (files[i] == tmpViewName)
 			{
@@ -167,8 +167,7 @@ public partial class View : Form
 			return;
 		}
 		string fileName = openFileDialog.FileName;
-		// The extension test is case-sensitive, so ".XLSX" is not treated as Excel here.
-		if (fileName.EndsWith(".xlsx") || fileName.EndsWith(".xlsm"))
+		if (fileName.ToLower().EndsWith(".xlsx") || fileName.ToLower().EndsWith(".xlsm"))
 		{
 			if (!File.Exists(Application.StartupPath + "\\Lanlaren.exe.config") || !File.Exists(Application.StartupPath + "\\ClosedXML.dll") || !File.Exists(Application.StartupPath + "\\SixLabors.Fonts.dll"))
 			{
@@ -305,7 +304,7 @@ public partial class View : Form
 		// The data file is only rebuilt and the view only reloaded when the dialog ended with OK.
 		if (flatFile.DialogResult == DialogResult.OK)
 		{
-			Program.createDotBelrilinFile(append: true);
+			Program.createDotBelrilinFile(bInUse: true);
 			initializeView();
 			updateView(appendView: false);
 		}
@@ -330,7 +329,7 @@ public partial class View : Form
 
 	private void mnuFile_Export_FlatFile_Click(object sender, EventArgs e)
 	{
-		if (Program.currentDataFile == null)
+		if (string.IsNullOrEmpty(Program.currentDataFile))
 		{
 			Util.error("No data file selected.");
 			return;
@@ -354,7 +353,7 @@ public partial class View : Form
 
 	private void mnuFile_Export_BelrilinFile_Click(object sender, EventArgs e)
 	{
-		if (Program.currentDataFile == null)
+		if (string.IsNullOrEmpty(Program.currentDataFile))
 		{
 			Util.error("No data file selected.");
 			return;
@@ -486,6 +485,7 @@ public partial class View : Form
 		Program.currentMDBFilePath = Application.StartupPath + "\\util\\" + fileRoot + "\\working.mdb";
 		if (File.Exists(Program.strOriginalFileName) && Util.request("Overwrite " + Program.strOriginalFileName + "?", MessageBoxIcon.Exclamation, "Cancel", "Continue") != "Continue")
 		{
+			setNoDataFile();
 			return;
 		}
 		// The import reads from a copy in tmp, so the user's source file is never opened by the
@@ -499,7 +499,7 @@ public partial class View : Form
 		{
 			Program.genericObject = null;
 			Program.setClientAndFacility();
-			Program.createDotBelrilinFile(append: true);
+			Program.createDotBelrilinFile(bInUse: true);
 			Program.openThisFile(Program.strOriginalFileName);
 			initializeView();
 			string message = "Data file created:\n\n" + Util.fnRootNoPath(Program.strOriginalFileName) + ".Belrilin";
