@@ -14,7 +14,7 @@ namespace Belrilin.Tests
 {
     /// <summary>The data jobs through the program's own code, then their rules.</summary>
     [Collection("Program statics")]
-    public class DataTests
+    public class DataTests : ProgramTest
     {
         private static Options O => Program.optionsInUse;
 
@@ -22,13 +22,9 @@ namespace Belrilin.Tests
         /// Opens data\datatest.Belrilin: MW-1 (u), MW-2, MW-3; Arsenic (limit 0.05) with NDs of
         /// different MDLs, a trace, a duplicate, an X-flagged detect and a resample (R).
         /// </summary>
-        private static void open()
+        public DataTests()
         {
-            Program.optionsInUse = O ?? new Options();
-            Program.vwCurrentView = Program.vwCurrentView ?? new View();
-            Program.vwCurrentView.Show();
-            Application.DoEvents();
-            if (Program.currentDataFile == "datatest") return;
+            showView();
             string dir = Path.Combine(Path.GetTempPath(), "datatest_src"), fn = Path.Combine(Application.StartupPath, "data", "datatest.Belrilin");
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
@@ -48,28 +44,7 @@ namespace Belrilin.Tests
             }
             foreach (string f in Directory.GetFiles(Path.GetDirectoryName(fn), "datatest*")) File.Delete(f);
             ZipFile.CreateFromDirectory(dir, fn);
-            Program.setAsD();
-            Timer t = answer(null, 10);
             Assert.True(Program.openThisFile(fn));
-            t.Stop();
-        }
-
-        /// <summary>Answers up to n modal boxes: act, then click caption (or close).</summary>
-        private static Timer answer(string caption, int n, Action<Form> act = null)
-        {
-            Timer t = new Timer { Interval = 150 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
-                {
-                    act?.Invoke(f);
-                    Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == caption);
-                    if (b != null) b.PerformClick(); else if (act == null) f.Close();
-                    if (--n <= 0) t.Stop();
-                }
-            };
-            t.Start();
-            return t;
         }
 
         /// <summary>Every well, every date but the last; in the tree all but Chromium.</summary>
@@ -118,7 +93,6 @@ namespace Belrilin.Tests
         [Fact]
         public void ReadDataFile_TakesCheckedWellsAndDates_CombinesDuplicates_DeactivatesFlagged()
         {
-            open();
             select("Arsenic", "X");
             Program.vwCurrentView.clbWells.SetItemChecked(0, false);
             DataStore ds = Program.readDataFile();
@@ -138,7 +112,6 @@ namespace Belrilin.Tests
         [Fact]
         public void GetViewInformation_ReplacesLimitsPerWell_HandlesResample_SetsInactiveAside()
         {
-            open();
             select("Arsenic", "X");
             var arl = O.ARLWindow;
             arl.cbxUseND_DB_ARLs.Checked = arl.cbxUsePQL_DB_ARLs.Checked = false;
@@ -162,7 +135,6 @@ namespace Belrilin.Tests
         [Fact]
         public void TracePQLReplacement_IsPerWell()
         {
-            open();
             Program.gValues = store(new Trace { MPIndex = 0, PQL = 5, MDL = 1 }, new Trace { MPIndex = 1, PQL = 2, MDL = 1 });
             O.ARLWindow.cbxUsePQL_DB_ARLs.Checked = false;
             O.ARLWindow.rbtnTraceHighestPQL.Checked = true;
@@ -179,7 +151,6 @@ namespace Belrilin.Tests
         [InlineData("2 of 4", "9 2R 5R 3R|1", "3R 1")]
         public void ResamplePlans_KeepTheRightValue(string plan, string wells, string kept)
         {
-            open();
             Program.gValues = new DataStore();
             string[] w = wells.Split('|');
             for (int m = 0; m < w.Length; m++)
@@ -196,12 +167,10 @@ namespace Belrilin.Tests
         [Fact]
         public void IntraSplit_FixedCountsFromDialog_CutoffDate_Safe_AndCombinedBackground()
         {
-            open();
             Program.gValues = store(pt(1, "2020-01-01", 1), pt(1, "2020-02-01", 2), pt(1, "2020-03-01", 3), pt(1, "2020-04-01", 4));
             Program.dsInactiveData = new DataStore();
-            Timer t = answer("OK", 1, f => { ((RadioButton)f.Controls["rbtnFirstValsBG"]).Checked = true; f.Controls["tbxFixedBackgroundN"].Text = "3"; });
+            answer(f => { ((RadioButton)f.Controls["rbtnFirstValsBG"]).Checked = true; f.Controls["tbxFixedBackgroundN"].Text = "3"; reply(f, "OK"); });
             Assert.True(Program.setLastBackgroundDateForIntra());
-            t.Stop();
             Assert.Equal(DateTime.MaxValue, Program.dtLastBackgroundDate);
             DataStore ds = Program.gValues.getThisMP(1);
             Program.adjustDataForIntra(ref ds);
@@ -223,7 +192,6 @@ namespace Belrilin.Tests
         [Fact]
         public void ScreeningReports_AllRun_AndPrint()
         {
-            open();
             O.cbxAutomaticallyProcessResamples.Checked = false;
             View v = Program.vwCurrentView;
             ToolStripItem[] items = ((ToolStripMenuItem)((ToolStripMenuItem)v.menuStrip1.Items["analysisToolStripMenuItem"]).DropDownItems["mnuScreening"]).DropDownItems.Cast<ToolStripItem>().ToArray();
@@ -236,9 +204,8 @@ namespace Belrilin.Tests
                     foreach (TreeNode w in n.Nodes) w.Checked = n.Checked && (w.Text == "MW-2" || !bOne);
                 for (int i = 0; bOne && i < v.clbWells.Items.Count; i++) v.clbWells.SetItemChecked(i, false);
                 Program.header = "";
-                Timer t = answer("Continue", 1);
+                answer("Continue");
                 item.PerformClick();
-                t.Stop();
                 Assert.NotEqual("", Program.header);
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is Output || f is CoolPrintPreviewDialog).ToList()) f.Close();
                 if (item.Name.Contains("TVOC"))
@@ -258,7 +225,6 @@ namespace Belrilin.Tests
         [Fact]
         public void Output_PrintsTheConstituentWellTextReport()
         {
-            open();
             Program.genericObject = "~~Arsenic (mg/L)~" + string.Join(", ", Enumerable.Repeat("MW-1", 40)) + "~~Benzene (mg/L)~MW-1";
             Program.header = "100% Non-Detects";
             Assert.Equal(1, print(new Output().printPlainTextReportEventHandler));
@@ -267,7 +233,6 @@ namespace Belrilin.Tests
         [Fact]
         public void ValueText_RoundTrips_AndSubstitutionFollowsARLWindow()
         {
-            open();
             DataPoint[] a = { pt(0, "2020-01-01", 5.2, "RD"), new NonDetect { MDL = 0.5f, userFlags = "J" }, new Trace { observed = 0.3, MDL = 0.1f, PQL = 1, active = false } };
             foreach (DataPoint p in a)
             {

@@ -17,20 +17,14 @@ namespace Belrilin.Tests
     /// MW-1 (upgradient), MW-2, MW-3 on 16 quarterly dates from 2/15/2015; Chloride at MW-1 rises first.
     /// </summary>
     [Collection("Program statics")]
-    public class DateRangesTests : IDisposable
+    public class DateRangesTests : ProgramTest
     {
         private const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
-        private static Timer tmrAnswers;
         private readonly View view;
         private readonly string strFolder = Path.Combine(Application.StartupPath, "util", "DRTest");
-        private readonly List<string> alstSeen = new List<string>();
-        private Form frmClosed;
 
         public DateRangesTests()
         {
-            Program.setAsD();
-            Program.strDText = "";
-            Program.optionsInUse = Program.optionsInUse ?? new Options();
             string strWork = Path.Combine(Path.GetTempPath(), "drtest_work");
             Directory.CreateDirectory(strWork);
             File.Copy(Path.Combine(Application.StartupPath, "empty.mdb"), Path.Combine(strWork, "working.mdb"), true);
@@ -53,53 +47,8 @@ namespace Belrilin.Tests
             File.Delete(strFile);
             File.Delete(Util.SetDotBelrilinFileIsInUse(strFile, true));
             ZipFile.CreateFromDirectory(strWork, strFile);
-            Program.vwCurrentView = view = new View();
-            view.Show();
+            view = newView();
             Assert.True(Program.openThisFile(strFile));
-        }
-
-        public void Dispose()
-        {
-            tmrAnswers?.Stop();
-            Program.closeThisFile();
-            view.Close();
-            view.Dispose();
-        }
-
-        // answers the next modal windows in turn: a caption, "text:..." (typed, then OK) or "close"
-        private void answer(params string[] astrAnswers)
-        {
-            Queue<string> q = new Queue<string>(astrAnswers);
-            HashSet<Form> done = new HashSet<Form>();
-            tmrAnswers?.Stop();
-            tmrAnswers = new Timer { Interval = 50 };
-            tmrAnswers.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Modal && done.Add(x));
-                if (f == null)
-                {
-                    return;
-                }
-                string a = q.Dequeue();
-                if (q.Count == 0)
-                {
-                    tmrAnswers.Stop();
-                }
-                alstSeen.Add(string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
-                if (a == "close")
-                {
-                    frmClosed = f;
-                    f.BeginInvoke((Action)f.Close);     // after the window's own Shown
-                    return;
-                }
-                if (a.StartsWith("text:"))
-                {
-                    f.Controls.OfType<TextBox>().First().Text = a.Substring(5);
-                    a = "OK";
-                }
-                f.Controls.OfType<Button>().First(b => b.Text == a).PerformClick();
-            };
-            tmrAnswers.Start();
         }
 
         private static object call(object o, string strMethod, params object[] args) =>
@@ -146,7 +95,7 @@ namespace Belrilin.Tests
             File.WriteAllText(Path.Combine(strFolder, "dt_rn_ck.lst"), "Arsenic (mg/L)\r\n$Chloride (mg/L)\r\n MW-2");
             answer("close");
             call(view, "mnuView_DateRanges_Click");
-            DateRanges dr = (DateRanges)frmClosed;
+            DateRanges dr = (DateRanges)lastAnswered;
             TreeView tv = get<TreeView>(dr, "treeviewGroup");
             Assert.Equal("Arsenic (mg/L) Chloride (mg/L)", string.Join(" ", tv.Nodes.Cast<TreeNode>().Select(n => n.Text)));
             Assert.Equal("MW-1False MW-2False MW-3False MW-1False MW-2True MW-3False", string.Join(" ", pairs(dr).Select(n => n.Text + n.Checked)));
@@ -173,7 +122,7 @@ namespace Belrilin.Tests
             // MW-1 takes the overall range before MW-2's background (from 5/15/2015) stops it
             pair(dr, 1, 0).Checked = true;
             set(dr, "Overall", "2/15/2016", "[Most Recent]", "Continue", "Stop");
-            Assert.Contains("background start date prior", alstSeen.Last());
+            Assert.Contains("background start date prior", seen.Last());
             Assert.Equal("MW-1", pair(dr, 1, 0).Text);
             Assert.Equal("1 background set.", status(dr));
 
@@ -182,7 +131,7 @@ namespace Belrilin.Tests
 
             // background must lie inside overall: Stop leaves both pairs as they were
             set(dr, "Background", "2/15/2015", "11/15/2016", "Stop");
-            Assert.Contains("lies outside the overall date range", alstSeen.Last());
+            Assert.Contains("lies outside the overall date range", seen.Last());
 
             pair(dr, 1, 0).Checked = false;
             set(dr, "Background", "[Unchanged]", "11/15/2016", "OK");
@@ -203,11 +152,11 @@ namespace Belrilin.Tests
                 // Set Overall warns first while no overall range exists
                 string[] astrAnswers = strWhich == "Overall" ? new[] { "Continue", "OK" } : new[] { "OK" };
                 set(dr, strWhich, "5/15/2016", null, astrAnswers);
-                Assert.Equal("You must select an End Date.", alstSeen.Last());
+                Assert.Equal("You must select an End Date.", seen.Last());
                 set(dr, strWhich, "5/15/2016", "2/15/2016", astrAnswers);
-                Assert.Equal("Start date must be earlier than end date.", alstSeen.Last());
+                Assert.Equal("Start date must be earlier than end date.", seen.Last());
                 set(dr, strWhich, "[Unchanged]", "2/15/2016", astrAnswers);
-                Assert.Contains("[Unchanged], every checked node must have", alstSeen.Last());
+                Assert.Contains("[Unchanged], every checked node must have", seen.Last());
             }
             Assert.Equal("MW-3", pair(dr, 0, 2).Text);
         }
@@ -230,7 +179,7 @@ namespace Belrilin.Tests
             Assert.False(DateRanges.overallDateRangesExist(strList));
             set(dr, "Overall", "5/15/2015", "11/15/2018", "Continue", "Continue", "Continue", "OK", "Yes");
             call(dr, "DateRanges_FormClosing", null, new FormClosingEventArgs(CloseReason.UserClosing, false));
-            Assert.Equal("Save changes?", alstSeen.Last());
+            Assert.Equal("Save changes?", seen.Last());
             // as readDataFile (overall) and the intrawell split (background) read them
             Assert.True(DateRanges.overallDateRangesExist(strList));
             Assert.Equal("5/15/2015-11/15/2018", DateRanges.extractDateRange(DateRanges.getThisLine("Chloride", "MW-3", strList), false));

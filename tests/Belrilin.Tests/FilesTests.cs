@@ -15,61 +15,18 @@ namespace Belrilin.Tests
     /// paths.
     /// </summary>
     [Collection("Program statics")]
-    public class FilesTests
+    public class FilesTests : ProgramTest
     {
         private static readonly string strDir = Path.Combine(Path.GetTempPath(), "filestest");
 
         private const string MATRIX_HEAD = "Facility\tSample Landfill\n\nConstituent\tunits\tcas\tComplianceLimit\nArsenic\tmg/L\t7440-38-2\t0.01\nChloride\tmg/L\t\t\n\nWell\tGradient\nMW-1\tu\nMW-2\td\nMW-3\td\n";
 
-        /// <summary>Closes up to n modal boxes (clicking caption), after act has seen each.</summary>
-        private static Timer answer(string caption, int n, Action<Form> act = null)
+        /// <summary>The program's window up and a clean folder for each test.</summary>
+        public FilesTests()
         {
-            Timer t = new Timer { Interval = 150 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
-                {
-                    act?.Invoke(f);
-                    Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == caption);
-                    if (b != null) b.PerformClick(); else f.Close();
-                    if (--n <= 0) t.Stop();
-                }
-            };
-            t.Start();
-            return t;
-        }
-
-        /// <summary>The text of every control of a form.</summary>
-        private static string text(Form f)
-        {
-            return string.Join(" ", f.Controls.OfType<Control>().Select(c => c.Text));
-        }
-
-        /// <summary>
-        /// Runs a job with the program's window up and a clean folder, then reopens the file that
-        /// was open before (other tests keep theirs open).
-        /// </summary>
-        private static void withProgram(Action a)
-        {
-            Program.optionsInUse = Program.optionsInUse ?? new Options();
-            Program.vwCurrentView = Program.vwCurrentView ?? new View();
-            Program.vwCurrentView.Show();
-            string strBefore = Program.strOriginalFileName;
-            string[] astrFacilities = Program.astrFacilities;
-            Program.astrFacilities = new[] { "Demo/Demo" };
+            showView();
             if (Directory.Exists(strDir)) Directory.Delete(strDir, true);
             Directory.CreateDirectory(strDir);
-            try
-            {
-                a();
-            }
-            finally
-            {
-                Program.closeThisFile();
-                Program.astrFacilities = new[] { "Demo/Demo" };
-                if (strBefore != "") Program.openThisFile(strBefore);
-                Program.astrFacilities = astrFacilities;
-            }
         }
 
         /// <summary>
@@ -77,7 +34,7 @@ namespace Belrilin.Tests
         /// its dialog, for a matrix written to strDir\name.txt. The demo licence's one facility is
         /// picked in SelectClient. Returns the new .Belrilin's name.
         /// </summary>
-        private static string import(string name, string matrix)
+        private string import(string name, string matrix)
         {
             string strTxt = Path.Combine(strDir, name + ".txt");
             File.WriteAllText(strTxt, matrix);
@@ -92,9 +49,8 @@ namespace Belrilin.Tests
             Assert.True(Form1.ImportBelrilinTextFile(strTxt));
             Program.genericObject = null;
             string strChoices = "";
-            Timer t = answer("OK", 1, f => strChoices = string.Join("|", ((ListBox)f.Controls["lbxFacilities"]).Items.Cast<string>()));
+            answer(f => { strChoices = string.Join("|", ((ListBox)f.Controls["lbxFacilities"]).Items.Cast<string>()); reply(f, "OK"); });
             Program.setClientAndFacility();
-            t.Stop();
             Assert.Equal("Demo/Demo", strChoices);
             Program.createDotBelrilinFile(bInUse: true);
             Assert.True(Program.openThisFile(Program.strOriginalFileName));
@@ -115,94 +71,87 @@ namespace Belrilin.Tests
         [Fact]
         public void ImportMatrix_SaveCloseReopen_ExportGivesTheSameMatrixAndCsv()
         {
-            withProgram(() =>
-            {
-                string strSource = File.ReadAllText(Path.Combine(Application.StartupPath, "data", "Sample Landfill.txt"));
-                Directory.CreateDirectory(Application.StartupPath + "\\backup");
-                foreach (string f in Directory.GetFiles(Application.StartupPath + "\\backup", "Sample Landfill*")) File.Delete(f);
-                string fn = import("Sample Landfill", strSource);
-                Assert.True(File.Exists(Util.SetDotBelrilinFileIsInUse(fn, true)));
-                Assert.Equal("Arsenic (mg/L)|Chloride (mg/L)", string.Join("|", Program.vwCurrentView.treeviewGroup.Nodes.Cast<TreeNode>().Select(n => n.Text)));
-                Assert.Equal("MW-1u MW-2d MW-3d", string.Join(" ", MonitoringPoint.ampMPs.Select(m => m.strNameNoGradient + m.strGradient)));
-                Assert.Equal(2, Convert.ToInt32(scalar("SELECT systemflags FROM data WHERE observed = 0.004")));
+            string strSource = File.ReadAllText(Path.Combine(Application.StartupPath, "data", "Sample Landfill.txt"));
+            Directory.CreateDirectory(Application.StartupPath + "\\backup");
+            foreach (string f in Directory.GetFiles(Application.StartupPath + "\\backup", "Sample Landfill*")) File.Delete(f);
+            string fn = import("Sample Landfill", strSource);
+            Assert.True(File.Exists(Util.SetDotBelrilinFileIsInUse(fn, true)));
+            Assert.Equal("Arsenic (mg/L)|Chloride (mg/L)", string.Join("|", Program.vwCurrentView.treeviewGroup.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+            Assert.Equal("MW-1u MW-2d MW-3d", string.Join(" ", MonitoringPoint.ampMPs.Select(m => m.strNameNoGradient + m.strGradient)));
+            Assert.Equal(2, Convert.ToInt32(scalar("SELECT systemflags FROM data WHERE observed = 0.004")));
 
-                // Close saves under the free name with a backup and startup.txt; reopening reads it back.
-                Program.createDotBelrilinFile(bInUse: true);
-                Program.closeThisFile();
-                Assert.True(File.Exists(fn) && !File.Exists(Util.SetDotBelrilinFileIsInUse(fn, true)));
-                Assert.True(File.Exists(Application.StartupPath + "\\backup\\Sample Landfill3.Belrilin"));
-                Assert.False(File.Exists(Application.StartupPath + "\\backup\\Sample Landfill4.Belrilin"));
-                Assert.Equal(fn, File.ReadAllLines(Application.StartupPath + "\\util\\startup.txt")[0]);
-                Assert.True(Program.openThisFile(fn));
+            // Close saves under the free name with a backup and startup.txt; reopening reads it back.
+            Program.createDotBelrilinFile(bInUse: true);
+            Program.closeThisFile();
+            Assert.True(File.Exists(fn) && !File.Exists(Util.SetDotBelrilinFileIsInUse(fn, true)));
+            Assert.True(File.Exists(Application.StartupPath + "\\backup\\Sample Landfill3.Belrilin"));
+            Assert.False(File.Exists(Application.StartupPath + "\\backup\\Sample Landfill4.Belrilin"));
+            Assert.Equal(fn, File.ReadAllLines(Application.StartupPath + "\\util\\startup.txt")[0]);
+            Assert.True(Program.openThisFile(fn));
 
-                string strOut = Path.Combine(strDir, "out.txt");
-                DataExport.exportToBelrilinFormat(strOut, createDotCSVCompanion: true);
-                // In demo the facility becomes the licence's (Demo); all else comes back as it went in.
-                Assert.Equal(strSource.Replace("Sample Landfill", "Demo").Split('\n').Where(l => l != "").Select(l => l.TrimEnd('\t')),
-                    File.ReadAllLines(strOut).Where(l => l != "").Select(l => l.TrimEnd('\t')));
-                string[] astrCsv = File.ReadAllLines(Path.ChangeExtension(strOut, ".csv"));
-                Assert.Equal(File.ReadAllLines(strOut).Length, astrCsv.Length);
-                Assert.Contains("MW-1,12/13/2022,\"0.004 (MDL 0.002, PQL 0.005)\",13", astrCsv);
+            string strOut = Path.Combine(strDir, "out.txt");
+            DataExport.exportToBelrilinFormat(strOut, createDotCSVCompanion: true);
+            // In demo the facility becomes the licence's (Demo); all else comes back as it went in.
+            Assert.Equal(strSource.Replace("Sample Landfill", "Demo").Split('\n').Where(l => l != "").Select(l => l.TrimEnd('\t')),
+                File.ReadAllLines(strOut).Where(l => l != "").Select(l => l.TrimEnd('\t')));
+            string[] astrCsv = File.ReadAllLines(Path.ChangeExtension(strOut, ".csv"));
+            Assert.Equal(File.ReadAllLines(strOut).Length, astrCsv.Length);
+            Assert.Contains("MW-1,12/13/2022,\"0.004 (MDL 0.002, PQL 0.005)\",13", astrCsv);
 
-                // Another licensed facility is taken as setClientAndFacility takes it, into the file too.
-                Program.astrFacilities = new[] { "Demo/Demo", "Acme/Client B" };
-                Timer t = answer("OK", 1, f => ((ListBox)f.Controls["lbxFacilities"]).SelectedIndex = 1);
-                DB.btnFacility_Click(null, null);
-                t.Stop();
-                Assert.Equal("Acme Client B Acme", Program.strFName + " " + Program.strCName + " " + scalar("SELECT facilityName FROM other"));
-            });
+            // Another licensed facility is taken as setClientAndFacility takes it, into the file too.
+            Program.astrFacilities = new[] { "Demo/Demo", "Acme/Client B" };
+            answer(f => { ((ListBox)f.Controls["lbxFacilities"]).SelectedIndex = 1; reply(f, "OK"); });
+            DB.btnFacility_Click(null, null);
+            Assert.Equal("Acme Client B Acme", Program.strFName + " " + Program.strCName + " " + scalar("SELECT facilityName FROM other"));
         }
 
         [Fact]
         public void FlatExport_AppendedToTheFileWithoutItsSamples_RestoresThem_ThenExcelAddsWellAndConstituent()
         {
-            withProgram(() =>
+            import("flatsrc", File.ReadAllText(Path.Combine(Application.StartupPath, "data", "Sample Landfill.txt")));
+            string strFlat = Path.Combine(strDir, "flat.txt");
+            DataExport.exportToFlatFile(strFlat);
+            Assert.Equal("MW-1\tArsenic\tmg/L\t12/13/2022\t0.004\t0.002\t0.005\t", File.ReadAllLines(strFlat)[4]);
+
+            import("flatdst", MATRIX_HEAD);
+            FlatFile ff = new FlatFile(strFlat);
+            Assert.True(ff.loadFile(append: true));
+            ff.Shown += (s, e) => ((Button)ff.Controls["btnOK"]).PerformClick();
+            ff.ShowDialog();
+            Assert.Equal(DialogResult.OK, ff.DialogResult);
+            Assert.False(File.Exists(Application.StartupPath + "\\util\\flatdst\\major.m~"));
+            string strFlat2 = Path.Combine(strDir, "flat2.txt");
+            DataExport.exportToFlatFile(strFlat2);
+            Assert.Equal(File.ReadAllLines(strFlat), File.ReadAllLines(strFlat2));
+
+            // An Excel sheet goes through Util's tab-delimited text, then the same dialog.
+            string strXlsx = Path.Combine(strDir, "new.XLSX");
+            using (XLWorkbook wb = new XLWorkbook())
             {
-                import("flatsrc", File.ReadAllText(Path.Combine(Application.StartupPath, "data", "Sample Landfill.txt")));
-                string strFlat = Path.Combine(strDir, "flat.txt");
-                DataExport.exportToFlatFile(strFlat);
-                Assert.Equal("MW-1\tArsenic\tmg/L\t12/13/2022\t0.004\t0.002\t0.005\t", File.ReadAllLines(strFlat)[4]);
-
-                import("flatdst", MATRIX_HEAD);
-                FlatFile ff = new FlatFile(strFlat);
-                Assert.True(ff.loadFile(append: true));
-                ff.Shown += (s, e) => ((Button)ff.Controls["btnOK"]).PerformClick();
-                ff.ShowDialog();
-                Assert.Equal(DialogResult.OK, ff.DialogResult);
-                Assert.False(File.Exists(Application.StartupPath + "\\util\\flatdst\\major.m~"));
-                string strFlat2 = Path.Combine(strDir, "flat2.txt");
-                DataExport.exportToFlatFile(strFlat2);
-                Assert.Equal(File.ReadAllLines(strFlat), File.ReadAllLines(strFlat2));
-
-                // An Excel sheet goes through Util's tab-delimited text, then the same dialog.
-                string strXlsx = Path.Combine(strDir, "new.XLSX");
-                using (XLWorkbook wb = new XLWorkbook())
-                {
-                    IXLWorksheet ws = wb.AddWorksheet("Sheet1");
-                    ws.Cell(1, 1).Value = "Well";
-                    ws.Cell(2, 1).Value = "MW-4"; ws.Cell(2, 2).Value = "Lead"; ws.Cell(2, 3).Value = "ug/L"; ws.Cell(2, 4).Value = new DateTime(2023, 3, 14); ws.Cell(2, 5).Value = "<1";
-                    ws.Cell(3, 1).Value = "mw-1"; ws.Cell(3, 2).Value = "arsenic"; ws.Cell(3, 3).Value = "mg/L"; ws.Cell(3, 4).Value = new DateTime(2023, 3, 14); ws.Cell(3, 5).Value = 0.008;
-                    wb.SaveAs(strXlsx);
-                }
-                string strText = Path.ChangeExtension(strXlsx, null) + ".i~p";
-                Assert.True(Util.ExportExcelSingleSheetAsTabDelimited(strXlsx, strText));
-                ff = new FlatFile(strText);
-                Assert.True(ff.loadFile(append: true));
-                string strShown = "";
-                ff.Shown += (s, e) =>
-                {
-                    strShown = text(ff) + " " + string.Join(" ", ((CheckedListBox)ff.Controls["clbNewWells"]).Items.Cast<string>()) + " " + string.Join(" ", ((ListBox)ff.Controls["lbxNewConstituents"]).Items.Cast<string>());
-                    ((CheckedListBox)ff.Controls["clbNewWells"]).SetItemChecked(0, true);
-                    ((Button)ff.Controls["btnOK"]).PerformClick();
-                };
-                ff.ShowDialog();
-                Assert.Contains("2 samples will be added.", strShown);
-                Assert.Contains("MW-4 Lead (ug/L)", strShown);
-                Assert.Equal("3 MW-4 u", scalar("SELECT monitoringPointID || ' ' || name || ' ' || gradient FROM monitoringPoint WHERE name = 'MW-4'"));
-                Assert.Equal("2 ug/L", scalar("SELECT constituentID || ' ' || units FROM constituent WHERE name = 'Lead'"));
-                Assert.Equal(2, Convert.ToInt32(scalar("SELECT COUNT(*) FROM data WHERE sampledate = '2023-03-14' AND constituentID IN (0, 2)")));
-                Assert.True(File.Exists(Application.StartupPath + "\\util\\flatdst\\major.m~"));
-            });
+                IXLWorksheet ws = wb.AddWorksheet("Sheet1");
+                ws.Cell(1, 1).Value = "Well";
+                ws.Cell(2, 1).Value = "MW-4"; ws.Cell(2, 2).Value = "Lead"; ws.Cell(2, 3).Value = "ug/L"; ws.Cell(2, 4).Value = new DateTime(2023, 3, 14); ws.Cell(2, 5).Value = "<1";
+                ws.Cell(3, 1).Value = "mw-1"; ws.Cell(3, 2).Value = "arsenic"; ws.Cell(3, 3).Value = "mg/L"; ws.Cell(3, 4).Value = new DateTime(2023, 3, 14); ws.Cell(3, 5).Value = 0.008;
+                wb.SaveAs(strXlsx);
+            }
+            string strText = Path.ChangeExtension(strXlsx, null) + ".i~p";
+            Assert.True(Util.ExportExcelSingleSheetAsTabDelimited(strXlsx, strText));
+            ff = new FlatFile(strText);
+            Assert.True(ff.loadFile(append: true));
+            string strShown = "";
+            ff.Shown += (s, e) =>
+            {
+                strShown = text(ff) + " " + string.Join(" ", ((CheckedListBox)ff.Controls["clbNewWells"]).Items.Cast<string>()) + " " + string.Join(" ", ((ListBox)ff.Controls["lbxNewConstituents"]).Items.Cast<string>());
+                ((CheckedListBox)ff.Controls["clbNewWells"]).SetItemChecked(0, true);
+                ((Button)ff.Controls["btnOK"]).PerformClick();
+            };
+            ff.ShowDialog();
+            Assert.Contains("2 samples will be added.", strShown);
+            Assert.Contains("MW-4 Lead (ug/L)", strShown);
+            Assert.Equal("3 MW-4 u", scalar("SELECT monitoringPointID || ' ' || name || ' ' || gradient FROM monitoringPoint WHERE name = 'MW-4'"));
+            Assert.Equal("2 ug/L", scalar("SELECT constituentID || ' ' || units FROM constituent WHERE name = 'Lead'"));
+            Assert.Equal(2, Convert.ToInt32(scalar("SELECT COUNT(*) FROM data WHERE sampledate = '2023-03-14' AND constituentID IN (0, 2)")));
+            Assert.True(File.Exists(Application.StartupPath + "\\util\\flatdst\\major.m~"));
         }
 
         [Theory]
@@ -214,20 +163,15 @@ namespace Belrilin.Tests
         [InlineData("Arsenic\tmg/L\n", "Line 1: a section starts with")]
         public void ImportMatrix_MalformedLine_IsReportedWithItsNumber(string matrix, string message)
         {
-            withProgram(() =>
-            {
-                string strTxt = Path.Combine(strDir, "bad.txt");
-                File.WriteAllText(strTxt, matrix);
-                Program.strOriginalFileName = Path.Combine(strDir, "bad.Belrilin");
-                Directory.CreateDirectory(Application.StartupPath + "\\util\\bad");
-                Program.currentMDBFilePath = Program.vwCurrentView.copyInEmptyMDB();
-                string strShown = "";
-                Timer t = answer("OK", 1, f => strShown = text(f));
-                Assert.False(Form1.ImportBelrilinTextFile(strTxt));
-                t.Stop();
-                Assert.Contains(message, strShown);
-                Program.vwCurrentView.setNoDataFile();
-            });
+            string strTxt = Path.Combine(strDir, "bad.txt");
+            File.WriteAllText(strTxt, matrix);
+            Program.strOriginalFileName = Path.Combine(strDir, "bad.Belrilin");
+            Directory.CreateDirectory(Application.StartupPath + "\\util\\bad");
+            Program.currentMDBFilePath = Program.vwCurrentView.copyInEmptyMDB();
+            answer("OK");
+            Assert.False(Form1.ImportBelrilinTextFile(strTxt));
+            Assert.Contains(message, seen.Single());
+            Program.vwCurrentView.setNoDataFile();
         }
 
         [Theory]
@@ -238,17 +182,12 @@ namespace Belrilin.Tests
         [InlineData(null, "Unable to read")]
         public void AppendFlatFile_UnreadableOrMalformedOrEmpty_TellsAndReturnsFalse(string flat, string message)
         {
-            withProgram(() =>
-            {
-                import("flatbad", MATRIX_HEAD);
-                string strFlat = Path.Combine(strDir, "flat.txt");
-                if (flat != null) File.WriteAllText(strFlat, flat);
-                string strShown = "";
-                Timer t = answer("OK", 1, f => strShown = text(f));
-                Assert.False(new FlatFile(strFlat).loadFile(append: true));
-                t.Stop();
-                Assert.Contains(message, strShown);
-            });
+            import("flatbad", MATRIX_HEAD);
+            string strFlat = Path.Combine(strDir, "flat.txt");
+            if (flat != null) File.WriteAllText(strFlat, flat);
+            answer("OK");
+            Assert.False(new FlatFile(strFlat).loadFile(append: true));
+            Assert.Contains(message, seen.Last());
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -16,7 +15,7 @@ namespace Belrilin.Tests
     /// alpha rule and the INI functions. Program's statics are shared, hence the collection.
     /// </summary>
     [Collection("Program statics")]
-    public class OptionsTests
+    public class OptionsTests : ProgramTest
     {
         private static string U(string rel)
         {
@@ -25,13 +24,10 @@ namespace Belrilin.Tests
 
         /// <summary>
         /// Runs the test with "opttest.Belrilin" open as far as Options and the INI functions
-        /// see it (util\opttest\ exists), and puts Program's state back afterwards.
+        /// see it (util\opttest\ exists); ProgramTest puts Program's statics back.
         /// </summary>
         private static void withFileOpen(Action a)
         {
-            string strOldFile = Program.strOriginalFileName;
-            string strOldStandards = Program.strStandards;
-            Options oOld = Program.optionsInUse;
             Directory.CreateDirectory(U("opttest"));
             Program.strOriginalFileName = Path.Combine(Path.GetTempPath(), "opttest.Belrilin");
             try
@@ -40,39 +36,7 @@ namespace Belrilin.Tests
             }
             finally
             {
-                Program.strOriginalFileName = strOldFile;
-                Program.strStandards = strOldStandards;
-                Program.optionsInUse = oOld;
                 Directory.Delete(U("opttest"), true);
-            }
-        }
-
-        /// <summary>
-        /// Shows the dialog and does a once it is up (a ends by closing it); a failure in a
-        /// closes the dialog and is thrown here.
-        /// </summary>
-        private static void showAndDo(Form f, Action<Form> a)
-        {
-            Exception ex = null;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                t.Stop();
-                try
-                {
-                    a(f);
-                }
-                catch (Exception x)
-                {
-                    ex = x;
-                    f.Close();
-                }
-            };
-            t.Start();
-            f.ShowDialog();
-            if (ex != null)
-            {
-                throw ex;
             }
         }
 
@@ -84,7 +48,7 @@ namespace Belrilin.Tests
                 Options o = new Options();
                 Assert.EndsWith(@"\util\opttest\options.snn", o.strMainOptionsFN);
                 Assert.Equal("", o.tbxExcludeFlags.Text);
-                showAndDo(o, f =>
+                answer(f =>
                 {
                     Assert.True(o.rbtnSeason.Enabled);
                     o.cbxWideMargins.Checked = true;
@@ -93,14 +57,16 @@ namespace Belrilin.Tests
                     o.ARLWindow.rbtnNDHighestMDL.Checked = true;
                     o.btnOK.PerformClick();
                 });
+                o.ShowDialog();
                 // Outside the dialog Enabled marks a running stability test.
                 Assert.False(o.rbtnSeason.Enabled);
-                showAndDo(o, f =>
+                answer(f =>
                 {
                     o.cbxWideMargins.Checked = false;
                     o.ARLWindow.rbtnNDMedianMDL.Checked = true;
                     o.btnCancel.PerformClick();
                 });
+                o.ShowDialog();
                 Assert.True(o.cbxWideMargins.Checked);
                 Assert.True(o.ARLWindow.rbtnNDHighestMDL.Checked);
 
@@ -140,66 +106,30 @@ namespace Belrilin.Tests
             });
         }
 
-        /// <summary>
-        /// Clicks these captions in the modal boxes that appear next, one box each.
-        /// </summary>
-        private static void answer(params string[] astrCaptions)
-        {
-            Queue<string> q = new Queue<string>(astrCaptions);
-            Form fLast = null;
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Modal && x != fLast);
-                if (f != null)
-                {
-                    fLast = f;
-                    string strCaption = q.Dequeue();
-                    f.Controls.OfType<Button>().First(b => b.Text == strCaption).PerformClick();
-                    if (q.Count == 0)
-                    {
-                        t.Stop();
-                    }
-                }
-            };
-            t.Start();
-        }
-
         [Fact]
         public void Standards_MenuSwitchesEpaToCaToAstm_KeepsTheCACounts_AndAstmCancelStops()
         {
             withFileOpen(() =>
             {
-                View vOld = Program.vwCurrentView;
                 Program.optionsInUse = new Options();
-                Program.astmCurrentASTM = new ASTM();
-                Program.vwCurrentView = new View();
-                try
-                {
-                    ToolStripItemCollection items = ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["optionsToolStripMenuItem"]).DropDownItems;
-                    MethodInfo mi = typeof(View).GetMethod("mnuOptions_Standards_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Action<string> click = std => mi.Invoke(Program.vwCurrentView, new object[] { items["mnuOptions_" + std], EventArgs.Empty });
-                    Program.optionsInUse.pl_mtbxNComplianceWells.Text = "20";
-                    answer("OK");
-                    click("CA");
-                    Assert.Equal("CA", Program.strStandards);
-                    Assert.True(((ToolStripMenuItem)items["mnuOptions_CA"]).Checked);
-                    Assert.Equal("2 of 3", Program.optionsInUse.RetestPlan);
-                    Assert.Equal("0.0002634", Program.optionsInUse.pl_tbxAlpha.Text);
-                    Assert.Contains("Standard=CA", File.ReadAllLines(Program.optionsInUse.strMainOptionsFN));
-                    answer("Cancel");
-                    click("ASTM");
-                    Assert.Equal("CA", Program.strStandards);
-                    answer("OK");
-                    click("ASTM");
-                    Assert.Equal("ASTM", Program.strStandards);
-                    Assert.True(Program.optionsInUse.ARLWindow.rbtnNDMostRecentMDL.Checked);
-                }
-                finally
-                {
-                    Program.vwCurrentView.Dispose();
-                    Program.vwCurrentView = vOld;
-                }
+                ToolStripItemCollection items = ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["optionsToolStripMenuItem"]).DropDownItems;
+                MethodInfo mi = typeof(View).GetMethod("mnuOptions_Standards_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                Action<string> click = std => mi.Invoke(Program.vwCurrentView, new object[] { items["mnuOptions_" + std], EventArgs.Empty });
+                Program.optionsInUse.pl_mtbxNComplianceWells.Text = "20";
+                answer("OK");
+                click("CA");
+                Assert.Equal("CA", Program.strStandards);
+                Assert.True(((ToolStripMenuItem)items["mnuOptions_CA"]).Checked);
+                Assert.Equal("2 of 3", Program.optionsInUse.RetestPlan);
+                Assert.Equal("0.0002634", Program.optionsInUse.pl_tbxAlpha.Text);
+                Assert.Contains("Standard=CA", File.ReadAllLines(Program.optionsInUse.strMainOptionsFN));
+                answer("Cancel");
+                click("ASTM");
+                Assert.Equal("CA", Program.strStandards);
+                answer("OK");
+                click("ASTM");
+                Assert.Equal("ASTM", Program.strStandards);
+                Assert.True(Program.optionsInUse.ARLWindow.rbtnNDMostRecentMDL.Checked);
             });
         }
 
@@ -244,64 +174,48 @@ namespace Belrilin.Tests
 
             // A count of 0 (what the CA switch writes back for text that does not parse) leaves
             // alpha alone after telling the user.
-            bool bOldBatch = Program.bBatchMode;
             Program.bBatchMode = true;
-            try
-            {
-                o.pl_mtbxNConstituents.Text = "";
-                o.pl_btnCA_Alpha_Click(null, null);
-                Assert.Equal("0.0002634", o.pl_tbxAlpha.Text);
-            }
-            finally
-            {
-                Program.bBatchMode = bOldBatch;
-            }
+            o.pl_mtbxNConstituents.Text = "";
+            o.pl_btnCA_Alpha_Click(null, null);
+            Assert.Equal("0.0002634", o.pl_tbxAlpha.Text);
         }
 
         [Fact]
         public void PowerCurve_TakesConfigure_MatchesTheNormalTheory_AndPrints()
         {
-            Options oOld = Program.optionsInUse;
-            try
+            Program.optionsInUse = new Options();
+            Program.optionsInUse.pl_mtbxNComplianceWells.Text = "20";
+            Program.optionsInUse.pl_mtbxNConstituents.Text = "10";
+            Program.optionsInUse.dat_tbxRetest.Text = "2 of 3";
+            powerCurve pc = new powerCurve();
+            Assert.Equal("2 of 3", pc.curveCurrent.strRetestPlan);
+            Assert.Equal(1 - Math.Pow(0.9, 1.0 / 400), pc.curveCurrent.dAlphaPerTest, 12);
+            // The simulated false-positive rate is the per-test rate; power rises with the rise.
+            Assert.Equal(pc.curveCurrent.dAlphaPerTest, pc.curveCurrent.adPower[0], 8);
+            for (int i = 1; i < pc.curveCurrent.adPower.Length; i++)
             {
-                Program.optionsInUse = new Options();
-                Program.optionsInUse.pl_mtbxNComplianceWells.Text = "20";
-                Program.optionsInUse.pl_mtbxNConstituents.Text = "10";
-                Program.optionsInUse.dat_tbxRetest.Text = "2 of 3";
-                powerCurve pc = new powerCurve();
-                Assert.Equal("2 of 3", pc.curveCurrent.strRetestPlan);
-                Assert.Equal(1 - Math.Pow(0.9, 1.0 / 400), pc.curveCurrent.dAlphaPerTest, 12);
-                // The simulated false-positive rate is the per-test rate; power rises with the rise.
-                Assert.Equal(pc.curveCurrent.dAlphaPerTest, pc.curveCurrent.adPower[0], 8);
-                for (int i = 1; i < pc.curveCurrent.adPower.Length; i++)
-                {
-                    Assert.True(pc.curveCurrent.adPower[i] > pc.curveCurrent.adPower[i - 1]);
-                }
-
-                // With a large background and no retest the limit is the normal quantile:
-                // alpha 0.1 gives k = 1.2816, and power at 1 SD is P(Z > 0.2816) = 0.389.
-                powerCurve.Curve c = powerCurve.compute(2000, 1, 1, 1, "None");
-                Assert.Equal(1.2816, c.dK, 2);
-                Assert.Equal(0.389, c.adPower[4], 2);
-                // A 1 of 2 retest needs a lower limit for the same rate and gains power at 3 SD.
-                powerCurve.Curve c2 = powerCurve.compute(2000, 1, 1, 1, "1 of 2");
-                Assert.Equal(0.478, c2.dK, 2);
-                Assert.True(c2.adPower[12] > c.adPower[12]);
-
-                pc.alstCurvesToPrint = new[] { pc.curveCurrent, c, c2 }.ToList();
-                Assert.Equal(new[] { Color.Blue, Color.Red, Color.Green }.Select(col => col.ToArgb()), legendColours(pc));
-                // Black and white output: single curves only, in black, as the menu warns.
-                Program.optionsInUse.cbxBlackAndWhiteOutput.Checked = true;
-                pc.alstCurvesToPrint = new[] { c }.ToList();
-                Assert.Equal(new[] { Color.Black.ToArgb() }, legendColours(pc));
-                powerCurve pcBW = new powerCurve();
-                Assert.False(pcBW.Controls["btnCompare"].Enabled);
-                Assert.True(pcBW.Controls["btnShowCurve"].Enabled);
+                Assert.True(pc.curveCurrent.adPower[i] > pc.curveCurrent.adPower[i - 1]);
             }
-            finally
-            {
-                Program.optionsInUse = oOld;
-            }
+
+            // With a large background and no retest the limit is the normal quantile:
+            // alpha 0.1 gives k = 1.2816, and power at 1 SD is P(Z > 0.2816) = 0.389.
+            powerCurve.Curve c = powerCurve.compute(2000, 1, 1, 1, "None");
+            Assert.Equal(1.2816, c.dK, 2);
+            Assert.Equal(0.389, c.adPower[4], 2);
+            // A 1 of 2 retest needs a lower limit for the same rate and gains power at 3 SD.
+            powerCurve.Curve c2 = powerCurve.compute(2000, 1, 1, 1, "1 of 2");
+            Assert.Equal(0.478, c2.dK, 2);
+            Assert.True(c2.adPower[12] > c.adPower[12]);
+
+            pc.alstCurvesToPrint = new[] { pc.curveCurrent, c, c2 }.ToList();
+            Assert.Equal(new[] { Color.Blue, Color.Red, Color.Green }.Select(col => col.ToArgb()), legendColours(pc));
+            // Black and white output: single curves only, in black, as the menu warns.
+            Program.optionsInUse.cbxBlackAndWhiteOutput.Checked = true;
+            pc.alstCurvesToPrint = new[] { c }.ToList();
+            Assert.Equal(new[] { Color.Black.ToArgb() }, legendColours(pc));
+            powerCurve pcBW = new powerCurve();
+            Assert.False(pcBW.Controls["btnCompare"].Enabled);
+            Assert.True(pcBW.Controls["btnShowCurve"].Enabled);
         }
 
         /// <summary>

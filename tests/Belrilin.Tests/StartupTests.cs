@@ -76,11 +76,21 @@ namespace Belrilin.Tests
             return false;
         }
 
-        private void answer(string strPattern)
+        /// <summary>
+        /// Types the keys into the window whose name matches: without a window manager they go to the window under
+        /// the pointer, so the pointer is put on it first.
+        /// </summary>
+        private void keys(string strPattern, string strKeys)
         {
             Assert.True(waitFor(strPattern), "no window " + strPattern);
             Thread.Sleep(500);
-            xdotool("key Return");
+            xdotool("search --onlyvisible --name \"" + strPattern + "\" mousemove --window %1 10 10");
+            xdotool("key " + strKeys);
+        }
+
+        private void answer(string strPattern)
+        {
+            keys(strPattern, "Return");
         }
 
         [Fact]
@@ -89,9 +99,8 @@ namespace Belrilin.Tests
             start();
             answer("not running from its default folder");
             answer("Welcome to Belrilin");
-            Assert.True(waitFor("^Belrilin - No Data File Selected .*Demo: 30 days left"));
             Assert.True(File.Exists(Path.Combine(strHome, ".config", "msdlin", "msdlim.005")));
-            xdotool("key alt+f");
+            keys("^Belrilin - No Data File Selected .*Demo: 30 days left", "alt+f");
             Thread.Sleep(500);
             xdotool("key x");
             Assert.True(pr.WaitForExit(30000));

@@ -14,41 +14,11 @@ namespace Belrilin.Tests
     /// shared, hence the collection.
     /// </summary>
     [Collection("Program statics")]
-    public class UtilTests
+    public class UtilTests : ProgramTest
     {
         private static string Util_(string rel)
         {
             return Path.Combine(Application.StartupPath, "util", rel);
-        }
-
-        /// <summary>
-        /// Clicks the button with this caption (or closes the box when caption is null) in the
-        /// next dialog that appears.
-        /// </summary>
-        private static void answerNextDialog(string caption)
-        {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (!f.Visible || !f.Modal)
-                    {
-                        continue;
-                    }
-                    t.Stop();
-                    if (caption == null)
-                    {
-                        f.Close();
-                    }
-                    else
-                    {
-                        f.Controls.OfType<Button>().First(b => b.Text == caption).PerformClick();
-                    }
-                    return;
-                }
-            };
-            t.Start();
         }
 
         [Fact]
@@ -122,14 +92,14 @@ namespace Belrilin.Tests
         [Fact]
         public void Request_ReturnsClickedCaption_EmptyWhenClosed_AndEmailChoiceThrowsMarker()
         {
-            answerNextDialog("Show in Folder");
+            answer("Show in Folder");
             Assert.Equal("Show in Folder", Util.request("Data file created", "", MessageBoxIcon.Asterisk, "Continue", "Show in Folder"));
-            answerNextDialog(null);
+            answer("close");
             Assert.Equal("", Util.request("Overwrite?", MessageBoxIcon.Exclamation, new string[] { "Cancel", "Continue" }));
 
-            answerNextDialog("OK");
+            answer("OK");
             Util.errorWithEmailOption("plain error");
-            answerNextDialog("Email Tech Support");
+            answer("Email Tech Support");
             Exception e = Assert.Throws<Exception>(() => Util.errorWithEmailOption("failed"));
             Assert.Equal(" USER CLICKED EMAIL ", e.InnerException.Message);
         }
@@ -146,14 +116,7 @@ namespace Belrilin.Tests
             string marker = "issue 9 " + Guid.NewGuid();
             Log.log(marker);
             Program.strOriginalFileName = data;
-            try
-            {
-                Program.copyStatsLog();
-            }
-            finally
-            {
-                Program.strOriginalFileName = "";
-            }
+            Program.copyStatsLog();
             Assert.Contains(marker, File.ReadAllText(Util_("error.txt")));
             Assert.Contains(marker, File.ReadAllText(Path.Combine(Util_("Plant9"), "error.txt")));
             Assert.Equal("zip", File.ReadAllText(Util_("Plant9_error_Belrilin_ext")));
@@ -163,26 +126,19 @@ namespace Belrilin.Tests
         public void GetUnits_ReadsTheDataFile_ForNodeTextOrBareName()
         {
             Program.strOriginalFileName = Path.Combine(Path.GetTempPath(), "UnitsSite.Belrilin");
-            try
+            Directory.CreateDirectory(Util_("UnitsSite"));
+            File.Delete(Path.Combine(Util_("UnitsSite"), "working.mdb"));
+            Assert.Contains("working.mdb", Program.dbConnectString);     // makes working.mdb from empty.mdb
+            using (var con = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Util_("UnitsSite"), "working.mdb")))
             {
-                Directory.CreateDirectory(Util_("UnitsSite"));
-                File.Delete(Path.Combine(Util_("UnitsSite"), "working.mdb"));
-                Assert.Contains("working.mdb", Program.dbConnectString);     // makes working.mdb from empty.mdb
-                using (var con = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Util_("UnitsSite"), "working.mdb")))
-                {
-                    con.Open();
-                    var cmd = con.CreateCommand();
-                    cmd.CommandText = "INSERT INTO constituent (constituentID, name, units) VALUES (1, 'Arsenic', 'mg/L')";
-                    cmd.ExecuteNonQuery();
-                }
-                Assert.Equal("mg/L", Util.getUnits("Arsenic (mg/L)"));
-                Assert.Equal("mg/L", Util.getUnits("Arsenic"));
-                Assert.Equal("Arsenic", Util.removeEndParens("Arsenic (mg/L)"));
+                con.Open();
+                var cmd = con.CreateCommand();
+                cmd.CommandText = "INSERT INTO constituent (constituentID, name, units) VALUES (1, 'Arsenic', 'mg/L')";
+                cmd.ExecuteNonQuery();
             }
-            finally
-            {
-                Program.strOriginalFileName = "";
-            }
+            Assert.Equal("mg/L", Util.getUnits("Arsenic (mg/L)"));
+            Assert.Equal("mg/L", Util.getUnits("Arsenic"));
+            Assert.Equal("Arsenic", Util.removeEndParens("Arsenic (mg/L)"));
         }
 
         [Fact]
@@ -230,7 +186,7 @@ namespace Belrilin.Tests
             Assert.True(Util.ExportExcelSingleSheetAsTabDelimited(xlsx, txt));
             Assert.Equal(new[] { "Well\tDate\tValue", "MW-1\t3/4/2021\t0.25" }, File.ReadAllLines(txt));
 
-            answerNextDialog("OK");
+            answer("OK");
             Assert.False(Util.ExportExcelSingleSheetAsTabDelimited(txt, txt + "2"));
         }
 

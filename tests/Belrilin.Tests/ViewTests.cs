@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
@@ -18,20 +17,13 @@ namespace Belrilin.Tests
     /// latest date. Benzene: MW-2 a detect on the first date only, all else non-detects.
     /// </summary>
     [Collection("Program statics")]
-    public class ViewTests : IDisposable
+    public class ViewTests : ProgramTest
     {
         private readonly View view;
         private readonly string strFolder;
-        private readonly List<string> alstSeen = new List<string>();
 
         public ViewTests()
         {
-            Program.setAsD();
-            Program.strDText = "";
-            if (Program.optionsInUse == null)
-            {
-                Program.optionsInUse = new Options();
-            }
             string strWork = Path.Combine(Path.GetTempPath(), "viewtest_work");
             Directory.CreateDirectory(strWork);
             File.Copy(Path.Combine(Application.StartupPath, "empty.mdb"), Path.Combine(strWork, "working.mdb"), true);
@@ -57,51 +49,9 @@ namespace Belrilin.Tests
             File.Delete(strFile);
             File.Delete(Util.SetDotBelrilinFileIsInUse(strFile, true));
             ZipFile.CreateFromDirectory(strWork, strFile);
-            view = new View();
-            Program.vwCurrentView = view;
-            view.Show();
+            view = newView();
             Assert.True(Program.openThisFile(strFile));
             strFolder = Path.Combine(Application.StartupPath, "util", "ViewTest");
-        }
-
-        public void Dispose()
-        {
-            Program.closeThisFile();
-            view.Close();
-            view.Dispose();
-        }
-
-        /// <summary>
-        /// Answers the next modal boxes in turn: a button caption, or "text:..." to type into the
-        /// box's text field and press OK. The boxes' texts are kept in alstSeen.
-        /// </summary>
-        private void answer(params string[] astrAnswers)
-        {
-            Queue<string> q = new Queue<string>(astrAnswers);
-            HashSet<Form> done = new HashSet<Form>();
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Modal && !done.Contains(x));
-                if (f == null)
-                {
-                    return;
-                }
-                done.Add(f);
-                string a = q.Dequeue();
-                if (q.Count == 0)
-                {
-                    t.Stop();
-                }
-                alstSeen.Add(string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
-                if (a.StartsWith("text:"))
-                {
-                    f.Controls.OfType<TextBox>().First().Text = a.Substring(5);
-                    a = "OK";
-                }
-                f.Controls.OfType<Button>().First(b => b.Text == a).PerformClick();
-            };
-            t.Start();
         }
 
         private static ToolStripMenuItem item(ToolStripItemCollection items, string strName)
@@ -128,14 +78,16 @@ namespace Belrilin.Tests
 
         /// <summary>
         /// Runs a tree command the way the tree's right-click menu does (opening it fills the
-        /// view items).
+        /// view items), the pointer off the tree.
         /// </summary>
         private void tree(string strName)
         {
             ContextMenuStrip cms = view.treeviewGroup.ContextMenuStrip;
+            Point ptOld = Cursor.Position;
             Cursor.Position = new Point(1270, 1010);
             cms.Show(view, new Point(600, 10));
             cms.Close();
+            Cursor.Position = ptOld;    // the display is shared with StartupTests
             item(cms.Items, "treeViewMenuStrip_" + strName).PerformClick();
         }
 
@@ -209,7 +161,7 @@ namespace Belrilin.Tests
             view.treeviewGroup.Nodes[0].Nodes[2].Checked = true;
             answer("Cancel");
             Assert.False(view.saveViewIfNecessary());
-            Assert.Contains("have changed", alstSeen.Last());
+            Assert.Contains("have changed", seen.Last());
 
             ToolStripMenuItem open = item(view.menuStrip1.Items, "mnuView_OpenView");
             open.ShowDropDown();
@@ -227,7 +179,7 @@ namespace Belrilin.Tests
             File.SetLastWriteTime(Path.Combine(strFolder, "major.m~"), DateTime.Now.AddMinutes(1));
             answer("OK");
             view.checkViewIsCurrent();
-            Assert.Contains("was saved before", alstSeen.Last());
+            Assert.Contains("was saved before", seen.Last());
         }
 
         [Fact]
@@ -273,7 +225,7 @@ namespace Belrilin.Tests
 
             answer("Cancel");
             tree("DeSelect_Where_Pair_IsSelectedInView_X");
-            Assert.Contains("at least one constituent node checked", alstSeen.Last());
+            Assert.Contains("at least one constituent node checked", seen.Last());
             Assert.Equal("Arsenic:MW-1,MW-2,MW-3 Benzene:MW-1,MW-2,MW-3", checks());
 
             answer("Leave Unchecked");
