@@ -1580,11 +1580,11 @@ namespace Belrilin
                                 {
                                     bKeepTheMiddle = true;
                                 }
-                                if (gValues[i + 2].ToDouble() >= gValues[i].ToDouble() && gValues[i + 2].ToDouble() > gValues[i + 1].ToDouble())
+                                if (gValues[i + 2].ToDouble() > gValues[i].ToDouble() && gValues[i + 2].ToDouble() > gValues[i + 1].ToDouble())
                                 {
                                     bKeepTheTop = true;
                                 }
-                                if (gValues[i + 2].ToDouble() <= gValues[i].ToDouble() && gValues[i + 2].ToDouble() < gValues[i + 1].ToDouble())
+                                if (gValues[i + 2].ToDouble() < gValues[i].ToDouble() && gValues[i + 2].ToDouble() < gValues[i + 1].ToDouble())
                                 {
                                     bKeepTheTop = true;
                                 }
@@ -4659,12 +4659,12 @@ www.stats-vendor.example");
 
             if (bWasMDB)
             {
-                if(fn.ToLower().EndsWith("\\empty.mdb"))
+                if(fn.Replace('/', '\\').ToLower().EndsWith("\\empty.mdb"))
                 {
                     Util.error("This is a reserved system file.");
                     return false;
                 }
-                if (fn.ToLower().EndsWith("\\sumtab2.mdb"))
+                if (fn.Replace('/', '\\').ToLower().EndsWith("\\sumtab2.mdb"))
                 {
                     Util.error("This is a reserved system file name.");
                     return false;
@@ -4674,7 +4674,7 @@ www.stats-vendor.example");
                     Util.error("Unable to open a file with name ending in .mdb.mdb.  Please rename the file and try again.");
                     return false;
                 }
-                if (fn.ToLower().StartsWith(Application.StartupPath + @"\tmp\"))
+                if (fn.Replace('/', '\\').ToLower().StartsWith((Application.StartupPath.Replace('/', '\\') + @"\tmp\").ToLower()))
                 {
                     Util.error("This is a reserved system folder.");
                     return false;

@@ -452,7 +452,7 @@ public partial class View : Form
 		string fileRoot = Util.fnRootNoPath(openFileDialog.FileName).Replace(" BelrilinMatrix", "");
 		// Files under util are refused because that folder holds each data file's working copy,
 		// and its contents are deleted below.
-		if (openFileDialog.FileName.StartsWith(Application.StartupPath + "\\util\\"))
+		if (openFileDialog.FileName.Replace('/', '\\').StartsWith(Application.StartupPath.Replace('/', '\\') + "\\util\\"))
 		{
 			Util.error("Data files may not be located in folder " + Application.StartupPath + "\\util or any of its subfolders.");
 			return;
@@ -647,6 +647,6 @@ public partial class View : Form
 			string message = new StreamReader(Application.StartupPath + "\\util\\" + standard + ".msg").ReadToEnd();
 			Util.request(message);
 		}
-		calculateSummaryStats(resort: false);
+		refreshData();
 	}
 }

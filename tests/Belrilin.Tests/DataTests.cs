@@ -91,7 +91,7 @@ namespace Belrilin.Tests
         private static string values(DataStore ds) => string.Join(" ", ds.Cast<DataPoint>().Select(p => p.MPIndex + ":" + p.ToStringComplete()));
 
         [Fact]
-        public void ReadDataFile_TakesCheckedWellsAndDates_CombinesDuplicates_DeactivatesFlagged()
+        public void ReadDataFile_TakesCheckedWellsAndDates_CombinesDuplicates_DeactivatesFlagged_AStandardsSwitchRereads()
         {
             select("Arsenic", "X");
             Program.vwCurrentView.clbWells.SetItemChecked(0, false);
@@ -107,6 +107,19 @@ namespace Belrilin.Tests
             O.cbxUseCAS.Checked = true;
             Assert.Equal("Chromium", Program.currentConstituent);
             O.cbxUseCAS.Checked = false;
+
+            // The main window counts the flagged value out until California Defaults clears the
+            // exclude flags; then it shows the selection as the new settings read it.
+            Program.optionsInUse = new Options();
+            select("Arsenic", "X");
+            Label lblStats = (Label)Program.vwCurrentView.Controls.Find("lblSummaryStats", true)[0];
+            Assert.EndsWith("; 1 deselected.", lblStats.Text);
+            answer("OK");
+            typeof(View).GetMethod("mnuOptions_Standards_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Program.vwCurrentView, new object[] { ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["optionsToolStripMenuItem"]).DropDownItems["mnuOptions_CA"], EventArgs.Empty });
+            Assert.Equal("", O.tbxExcludeFlags.Text);
+            Assert.DoesNotContain("deselected", lblStats.Text);
+            Assert.Contains("MW-3  7/15/2020  0.007 X", ((CheckedListBox)Program.vwCurrentView.Controls.Find("clbObs", true)[0]).Items.Cast<string>());
         }
 
         [Fact]
@@ -149,6 +162,7 @@ namespace Belrilin.Tests
         [InlineData("2 of 3", "5 4R|7 6R 3R|1", "4R 6R 1")]
         [InlineData("1 of 4", "5 6R 2R 3R|1 9R 2 8R", "2R 9R 8R")]
         [InlineData("2 of 4", "9 2R 5R 3R|1", "3R 1")]
+        [InlineData("2 of 4", "10 5R 3R 5R", "5R")]     // first and third resamples tie
         public void ResamplePlans_KeepTheRightValue(string plan, string wells, string kept)
         {
             Program.gValues = new DataStore();

@@ -174,6 +174,31 @@ namespace Belrilin.Tests
             Program.vwCurrentView.setNoDataFile();
         }
 
+        [Fact]
+        public void ImportAndOpen_RefuseTheProgramsReservedFoldersAndFiles()
+        {
+            // The file dialog hands back names with '/', as Application.StartupPath has them here.
+            string strTxt = Path.Combine(Application.StartupPath, "util", "Inner", "Inner.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(strTxt));
+            File.WriteAllText(strTxt, MATRIX_HEAD);
+            answer(f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = strTxt;
+                reply(f, "Open");
+            }, f => reply(f, "OK"));
+            typeof(View).GetMethod("mnuFile_Import_BelrilinFormat_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Program.vwCurrentView, new object[] { null, EventArgs.Empty });
+            Assert.StartsWith("Data files may not be located in folder " + Application.StartupPath + "\\util or any", seen.Last());
+            Assert.True(File.Exists(strTxt));
+
+            // File->Select Data File hands its name to openThisFile.
+            foreach (string strReserved in new[] { "empty.mdb|This is a reserved system file.", "util/sumtab2.mdb|This is a reserved system file name.", "tmp/x.mdb|This is a reserved system folder." })
+            {
+                answer("OK");
+                Assert.False(Program.openThisFile(Path.Combine(Application.StartupPath, strReserved.Split('|')[0])));
+                Assert.Equal(strReserved.Split('|')[1], seen.Last());
+            }
+        }
+
         [Theory]
         [InlineData("Well\tConstituent\tUnits\tDate\tValue\tMDL\tPQL\tFlags\n", "holds no samples")]
         [InlineData("header\nMW-1\tArsenic\tmg/L\t1/1/2020\t0.004\t\t0.005\n", "Line 2: a trace value (a value with a PQL) needs an MDL.")]
