@@ -115,8 +115,7 @@ namespace Belrilin.Tests
             Label lblStats = (Label)Program.vwCurrentView.Controls.Find("lblSummaryStats", true)[0];
             Assert.EndsWith("; 1 deselected.", lblStats.Text);
             answer("OK");
-            typeof(View).GetMethod("mnuOptions_Standards_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(Program.vwCurrentView, new object[] { ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["optionsToolStripMenuItem"]).DropDownItems["mnuOptions_CA"], EventArgs.Empty });
+            ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["optionsToolStripMenuItem"]).DropDownItems["mnuOptions_CA"].PerformClick();
             Assert.Equal("", O.tbxExcludeFlags.Text);
             Assert.DoesNotContain("deselected", lblStats.Text);
             Assert.Contains("MW-3  7/15/2020  0.007 X", ((CheckedListBox)Program.vwCurrentView.Controls.Find("clbObs", true)[0]).Items.Cast<string>());

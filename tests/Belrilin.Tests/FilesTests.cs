@@ -186,7 +186,8 @@ namespace Belrilin.Tests
                 f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = strTxt;
                 reply(f, "Open");
             }, f => reply(f, "OK"));
-            typeof(View).GetMethod("mnuFile_Import_BelrilinFormat_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Program.vwCurrentView, new object[] { null, EventArgs.Empty });
+            ToolStripMenuItem mnuImport = (ToolStripMenuItem)((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["mnuFile"]).DropDownItems["mnuFile_Import"];
+            mnuImport.DropDownItems["mnuFile_Import_BelrilinFormat"].PerformClick();
             Assert.StartsWith("Data files may not be located in folder " + Application.StartupPath + "\\util or any", seen.Last());
             Assert.True(File.Exists(strTxt));
 
