@@ -110,6 +110,12 @@ namespace Belrilin
                 Util.error("You must select an End Date.");
                 return;
             }
+            // Without sample dates the start is empty; only [Remove] needs no start.
+            if (this.cmbxStartDate.Text == "" && this.cmbxEndDate.Text != "[Remove]")
+            {
+                Util.error("You must select a Start Date.");
+                return;
+            }
             strEndDate = cmbxEndDate.Text;
             if (strEndDate == "[Most Recent]")
             {
@@ -1138,6 +1144,12 @@ namespace Belrilin
             if (this.cmbxEndDate.Text == "")
             {
                 Util.error("You must select an End Date.");
+                return;
+            }
+            // Without sample dates the start is empty; only [Remove] needs no start.
+            if (this.cmbxStartDate.Text == "" && this.cmbxEndDate.Text != "[Remove]")
+            {
+                Util.error("You must select a Start Date.");
                 return;
             }
             string strEndDate = cmbxEndDate.Text;

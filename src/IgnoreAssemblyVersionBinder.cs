@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Runtime.Serialization;
+using GraphicsServer.GSNet.Charting;
 
 namespace Belrilin
 {
@@ -7,10 +9,15 @@ namespace Belrilin
     {
         public override Type BindToType(string assemblyName, string typeName)
         {
-            // Always binds to DataStore's assembly, so the stored assembly name and version are
-            // never used.
+            // Binds to DataStore's assembly first, so the stored assembly version is never used.
+            // Only the types a locations file holds are bound; any other type is refused.
             string assemName = typeof(DataStore).Assembly.FullName;
-            return Type.GetType(typeName + ", " + assemName);
+            Type t = Type.GetType(typeName + ", " + assemName) ?? Type.GetType(typeName + ", " + assemblyName);
+            if (t != typeof(MonitoringPoint) && t != typeof(MonitoringPoint[]) && t != typeof(Color) && t != typeof(SymbolShape) && t != typeof(bool) && t != typeof(string))
+            {
+                throw new SerializationException("Type " + typeName + " is not allowed in a locations file.");
+            }
+            return t;
         }
     }
 }

@@ -58,7 +58,7 @@ namespace Belrilin {
         public string strNameNoGradient {
             get { return strname; }
         }
-		public static void unserializeMPArray(string fn1, string fn2) {
+		public static bool unserializeMPArray(string fn1, string fn2) {
 			try {
 				IgnoreAssemblyVersionBinder abb = new IgnoreAssemblyVersionBinder();
 				using (Stream st = File.Open(fn1, FileMode.Open)) {
@@ -93,17 +93,19 @@ namespace Belrilin {
 				} else {
 					strCensoredFlags = "";
 				}
+				return true;
 			}
 			catch (Exception x) {
 				Log.log("DataStore.unserializeMPArray() failed: " + x.ToString());
 				Log.log(x.StackTrace);
 				if (x.InnerException != null && x.InnerException.Message != null) { Log.log(x.InnerException.Message); Log.log(x.InnerException.StackTrace); }
+				return false;
 			}                                                 
 		}
 		public static void setupMPArray(bool bForceFullReset) {
 			StreamWriter sr = null; 
-			if (!bForceFullReset && File.Exists(strSerializedFile) && !MPsHaveChanged()) {
-				unserializeMPArray(strSerializedFile, strSerializedFile2);
+			// A locations file that cannot be read is rebuilt from the database below.
+			if (!bForceFullReset && File.Exists(strSerializedFile) && !MPsHaveChanged() && unserializeMPArray(strSerializedFile, strSerializedFile2)) {
 				return;
 			}
 			try {
@@ -236,8 +238,9 @@ namespace Belrilin {
 			SerializeMPArray(strSerializedFile, strSerializedFile2);
 		}
 		public static void SerializeMPArray(string fn1, string fn2) {
+			Stream serializationStream = null;
 			try {
-				Stream serializationStream = File.Open(fn1, FileMode.Create);
+				serializationStream = File.Open(fn1, FileMode.Create);
 				BinaryFormatter bformatter = new BinaryFormatter();
 				bformatter.Serialize(serializationStream, ampMPs);
 				bformatter.Serialize(serializationStream, bUseSolidSymbols);
@@ -249,6 +252,7 @@ namespace Belrilin {
 				bformatter2.Serialize(serializationStream, strCensoredFlags);
 				serializationStream.Close();	
 			} catch (Exception ex) { Log.log("SerializeMPArray() failed: " + ex.ToString()); Log.log(ex.StackTrace); Util.errorWithEmailOption("Failed to save monitoring points."); }
+			finally { if (serializationStream != null) serializationStream.Close(); }
 		}
 		public static void lineDefaults() {
 			for (int i = 0; i < ampMPs.Length; i++) if (ampMPs[i] != null) ampMPs[i].iLineThickness = 1;

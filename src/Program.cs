@@ -4717,6 +4717,10 @@ www.stats-vendor.example");
                         Util.errorWithEmailOption("Unable to rename file " + fn + ". Error received from Windows: " + e.ToString());
                     }
                     fn = fnNew;
+                    // The file is read from its plain name, into the folder of that name.
+                    strOriginalFileName = fn;
+                    Util.deleteAllFilesInFolder(Application.StartupPath + @"\util\" + currentDataFile);
+                    Directory.CreateDirectory(Application.StartupPath + @"\util\" + currentDataFile);
                 }
                 if (Directory.Exists(fn + " Belrilin Files"))
                 {

@@ -423,6 +423,7 @@ namespace Belrilin
 						}
 					}
                 }
+				MonitoringPoint[] ampMPsBefore = (MonitoringPoint[])MonitoringPoint.ampMPs.Clone();
 				if (storeFirstCut.Count == 0)
 					Util.error("No detects found.");
 				else
@@ -438,12 +439,13 @@ namespace Belrilin
 						if (dp.dateOffset > cDateOffsetCurrentlyProcessing + 30)
 						{
 							// A new group whose well differs from the last group's well is
-							// reassigned to that well. The shared MonitoringPoint entry is then
-							// renamed and restyled, so every later chart using that index sees
-							// "Combined" styling.
+							// reassigned to that well. A copy of that MonitoringPoint entry is then
+							// renamed and restyled for this chart; the well's own entries are put
+							// back once the chart is made or the user cancels.
 							if (storeCooked.Count > 0 && dp.MPIndex != storeCooked[storeCooked.Count - 1].MPIndex)
 							{
 								dp.MPIndex = storeCooked[storeCooked.Count - 1].MPIndex;
+								MonitoringPoint.ampMPs[dp.MPIndex] = MonitoringPoint.ampMPs[dp.MPIndex].Clone();
 								MonitoringPoint.ampMPs[dp.MPIndex].strName = "Combined " + Program.strMP + "s";
 								MonitoringPoint.ampMPs[dp.MPIndex].color = System.Drawing.Color.Black;
 								MonitoringPoint.ampMPs[dp.MPIndex].ssSymbol = SymbolShape.smsCircle;
@@ -460,6 +462,7 @@ namespace Belrilin
 				if (bMultipleWellsNuked && Util.request("This functionality was designed to be used on individual " + Program.strMP.ToLower() + "s.  Multiple " + Program.strMP.ToLower() + "s will be combined.", MessageBoxIcon.Exclamation, new string[] { "Continue", "Cancel" }) != "Continue")
 				{
 					Log.log("User cancelled after warning about multiple " + Program.strMP.ToLower() + "s");
+					MonitoringPoint.ampMPs = ampMPsBefore;
 					Enabled = true;
 					return;
 				}
@@ -483,6 +486,7 @@ namespace Belrilin
 					Program.setCurrentOutputWindow(o);
 					o.Show();
 				}
+				MonitoringPoint.ampMPs = ampMPsBefore;
 				Enabled = true;
 				return;
 			}
@@ -591,7 +595,7 @@ namespace Belrilin
 							if (bOutlier)
 								((System.Collections.ArrayList)Program.genericObject).Add(Program.currentConstituent + (dLimit != -999 ? ", Limit = " + dLimit + (dLimitLower == -999 ? " " + Util.getUnits(nUpper.Text) : "") : "") + (dLimitLower != -999 ? ", Lower Limit = " + dLimitLower + " " + Util.getUnits(nUpper.Text) : ""));
 							else
-								((System.Collections.ArrayList)Program.genericObject).Add(Program.currentConstituent + ", " + ((((string)objLimitLabel == "" || (string)objLimitLabel == " ") ? "Limit" : (string)objLimitLabel) + " = " + dLimit + " " + Util.getUnits(nUpper.Text)));
+								((System.Collections.ArrayList)Program.genericObject).Add(Program.currentConstituent + ", " + (((Convert.ToString(objLimitLabel) == "" || Convert.ToString(objLimitLabel) == " ") ? "Limit" : Convert.ToString(objLimitLabel)) + " = " + dLimit + " " + Util.getUnits(nUpper.Text)));
 
 							for (int i = 0; i < nUpper.Nodes.Count; i++)
 								clbWells.SetItemChecked(i, nUpper.Nodes[i].Checked);

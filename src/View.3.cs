@@ -644,7 +644,7 @@ public partial class View : Form
 		// switching.
 		if (File.Exists(Application.StartupPath + "\\util\\" + standard + ".msg"))
 		{
-			string message = new StreamReader(Application.StartupPath + "\\util\\" + standard + ".msg").ReadToEnd();
+			string message = File.ReadAllText(Application.StartupPath + "\\util\\" + standard + ".msg");
 			Util.request(message);
 		}
 		refreshData();

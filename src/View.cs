@@ -254,6 +254,7 @@ namespace Belrilin
                                     // began.
                                     if (whatToDo == "" || whatToDo == "Cancel")
                                     {
+                                        sr.Close();
                                         treeviewGroup.EndUpdate();
                                         this.treeviewGroup.UseWaitCursor = false;
                                         restoreTempView();
@@ -1415,7 +1416,8 @@ namespace Belrilin
             {
                 Program.closeThisFile();
             }
-            if (!Program.openThisFile(Util.SetDotBelrilinFileIsInUse(openFileDialog.FileName, false)))
+            // An .mdb keeps its in-use name, which openThisFile renames back to the plain one.
+            if (!Program.openThisFile(openFileDialog.FileName.ToLower().EndsWith(".mdb") ? openFileDialog.FileName : Util.SetDotBelrilinFileIsInUse(openFileDialog.FileName, false)))
             {
                 setNoDataFile();
             }

@@ -258,8 +258,8 @@ namespace Belrilin
                     tbxSiteList.Text += "\r\n";
                 }
                 // "Stopped" comes from lookup when the table fails. Stopping here avoids repeating
-                // the error for every remaining line.
-                if (tbxSiteList.Text.Contains("Stopped")) return;
+                // the error for every remaining line; the list is put back as it was.
+                if (res1 == "Stopped") { tbxSiteList.Lines = lines; return; }
             }
             return;
                 
@@ -293,9 +293,9 @@ namespace Belrilin
                 {
                     tbxSiteList.Text += s + "\r\n";
                     tbxSiteList.Text += res1;
-                    // NEW and other non-inactive results end the entry here. INACTIVE ones go on
-                    // to the partial lookup below.
-                    if (res1.Contains("INACTIVE")) { } else { tbxSiteList.Text += "\r\n"; continue; }
+                    // NEW and other non-inactive results end the entry here, and "Stopped" ends
+                    // the run. INACTIVE ones go on to the partial lookup below.
+                    if (res1.Contains("INACTIVE")) { } else { tbxSiteList.Text += "\r\n"; if (res1 == "Stopped") return; continue; }
                 }
                 else if (res1.Contains("EXACT MATCH: ACTIVE"))
                 {
@@ -352,7 +352,7 @@ namespace Belrilin
             }
             catch (Exception ex) { Util.request(ex.Message, "Unable to open db dump file"); return "Stopped"; }
 
-            if (pSite == "") return "";
+            if (pSite == "") { csvReader.Close(); return ""; }
             pSite = Util.cleanUpFName(pSite);
             string strWf = pSite.Split(' ')[0];
 
@@ -382,8 +382,8 @@ namespace Belrilin
 
 							// Column 13 holds the last review month as "Mmm?YY" and is read as the
 							// first of that month. For example "Mar-21" gives 01-Mar-2021 and
-							// becomes overdue on 21 May 2021, 81 days later. Only this branch
-							// treats values starting with "I" as no month.
+							// becomes overdue on 21 May 2021, 81 days later. Values starting with
+							// "I" are no month, here and in the partial modes below.
 							if (data[13] != null && data[13] != "" && !data[13].StartsWith("I"))
 							{
 								string s = "01-" + data[13].Substring(0, 3) + "-20" + data[13].Substring(4, 2);
@@ -410,7 +410,7 @@ namespace Belrilin
 						{
 							if (data[10].ToLower().Contains(pSite) || pSite.Contains(data[10].ToLower()))
 							{
-								if (data[13] != null && data[13] != "")
+								if (data[13] != null && data[13] != "" && !data[13].StartsWith("I"))
 								{
 									string s = "01-" + data[13].Substring(0, 3) + "-20" + data[13].Substring(4, 2);
 									dtLastReview = Convert.ToDateTime(s);
@@ -445,7 +445,7 @@ namespace Belrilin
 								 && !sShortName.ToLower().Contains("plant")
 								 && pSite.Contains(data[10].ToLower().Split(' ')[0])))
 							{
-								if (data[13] != null && data[13] != "")
+								if (data[13] != null && data[13] != "" && !data[13].StartsWith("I"))
 								{
 									string s = "01-" + data[13].Substring(0, 3) + "-20" + data[13].Substring(4, 2);
 									dtLastReview = Convert.ToDateTime(s);
@@ -601,7 +601,7 @@ namespace Belrilin
                 {
                     tbxSiteList.Text += s + "\r\n";
                     tbxSiteList.Text += res1;
-                    if (res1.Contains("INACTIVE")) { } else { tbxSiteList.Text += "\r\n"; continue; }
+                    if (res1.Contains("INACTIVE")) { } else { tbxSiteList.Text += "\r\n"; if (res1 == "Stopped") return; continue; }
                 }
                 else if (res1.Contains("EXACT MATCH: ACTIVE"))
                 {

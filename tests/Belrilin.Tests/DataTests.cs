@@ -5,6 +5,8 @@ using System.Drawing.Printing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using Belrilin;
@@ -217,6 +219,21 @@ namespace Belrilin.Tests
                     foreach (TreeNode w in n.Nodes) w.Checked = n.Checked && (w.Text == "MW-2" || !bOne);
                 for (int i = 0; bOne && i < v.clbWells.Items.Count; i++) v.clbWells.SetItemChecked(i, false);
                 Program.header = "";
+                if (item.Name.Contains("TVOC"))
+                {
+                    // Arsenic's last date (MW-2 alone) combines wells; Cancel or the chart leaves every well as it was
+                    foreach (string strAnswer in new[] { "Cancel", "Continue" })
+                    {
+                        select(View.multConsts, "X");
+                        for (int i = 0; i < v.clbDates.Items.Count; i++) v.clbDates.SetItemChecked(i, true);
+                        Application.DoEvents();
+                        answer(strAnswer);
+                        item.PerformClick();
+                        Assert.Contains("will be combined", seen.Last());
+                        Assert.Equal("MW-1 MW-2 MW-3", string.Join(" ", MonitoringPoint.ampMPs.Select(m => m.strNameNoGradient)));
+                    }
+                    select(View.multConsts, "X");
+                }
                 answer("Continue");
                 item.PerformClick();
                 Assert.NotEqual("", Program.header);
@@ -232,6 +249,30 @@ namespace Belrilin.Tests
                 if (bOne) Assert.Contains(" in MW-2 on ", (string)lines[0]);
                 if (item.Name.EndsWith("IntrawellCA")) Assert.DoesNotContain(lines.Cast<string>(), l => l.StartsWith("MW-3"));  // detect excluded
                 Assert.Equal(1, print(Program.printGenericHandler));
+            }
+        }
+
+        [Fact]
+        public void LocationsFile_KeepsTheWellsStyles_AndOneThatCannotBeReadIsRebuilt()
+        {
+            MonitoringPoint.ampMPs[1].color = Color.Red;
+            MonitoringPoint.save();
+            MonitoringPoint.ampMPs = null;
+            MonitoringPoint.setupMPArray(false);
+            Assert.Equal(Color.Red.ToArgb(), MonitoringPoint.ampMPs[1].color.ToArgb());
+
+            // only the types a locations file holds are bound
+            Assert.Throws<SerializationException>(() => new IgnoreAssemblyVersionBinder().BindToType("mscorlib", "System.Collections.ArrayList"));
+            foreach (object o in new object[] { new ArrayList { "MW-1" }, null })
+            {
+                using (Stream st = File.Open(MonitoringPoint.strSerializedFile, FileMode.Create))
+                {
+                    if (o != null) new BinaryFormatter().Serialize(st, o);
+                    else st.Write(new byte[] { 1, 2, 3 }, 0, 3);
+                }
+                MonitoringPoint.ampMPs = null;
+                MonitoringPoint.setupMPArray(false);
+                Assert.Equal("MW-1 MW-2 MW-3", string.Join(" ", MonitoringPoint.ampMPs.Select(m => m.strNameNoGradient)));
             }
         }
 

@@ -153,6 +153,9 @@ namespace Belrilin.Tests
                 string[] astrAnswers = strWhich == "Overall" ? new[] { "Continue", "OK" } : new[] { "OK" };
                 set(dr, strWhich, "5/15/2016", null, astrAnswers);
                 Assert.Equal("You must select an End Date.", seen.Last());
+                // a file with no sample dates leaves the start empty
+                set(dr, strWhich, null, "[Most Recent]", astrAnswers);
+                Assert.Equal("You must select a Start Date.", seen.Last());
                 set(dr, strWhich, "5/15/2016", "2/15/2016", astrAnswers);
                 Assert.Equal("Start date must be earlier than end date.", seen.Last());
                 set(dr, strWhich, "[Unchanged]", "2/15/2016", astrAnswers);

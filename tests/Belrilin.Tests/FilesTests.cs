@@ -200,6 +200,25 @@ namespace Belrilin.Tests
             }
         }
 
+        [Fact]
+        public void SelectDataFile_AnMdbLeftInUse_IsRenamedAndOpenedWithItsData()
+        {
+            import("inuse", MATRIX_HEAD);
+            string strMdb = Path.Combine(strDir, "Old(in use by Belrilin on PC).mdb");
+            File.Copy(Program.currentMDBFilePath.Replace('\\', '/'), strMdb);
+            Program.closeThisFile();
+            answer(f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = strMdb;
+                reply(f, "Open");
+            }, f => reply(f, "Okay"));
+            ((ToolStripMenuItem)Program.vwCurrentView.menuStrip1.Items["mnuFile"]).DropDownItems["mnuFile_SelectData"].PerformClick();
+            Assert.Contains("Old.mdb", seen.Last());
+            Assert.True(File.Exists(Path.Combine(strDir, "Old.mdb")));
+            Assert.Equal(Path.Combine(strDir, "Old.Belrilin"), Program.strOriginalFileName);
+            Assert.Equal("Arsenic (mg/L)|Chloride (mg/L)", string.Join("|", Program.vwCurrentView.treeviewGroup.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+        }
+
         [Theory]
         [InlineData("Well\tConstituent\tUnits\tDate\tValue\tMDL\tPQL\tFlags\n", "holds no samples")]
         [InlineData("header\nMW-1\tArsenic\tmg/L\t1/1/2020\t0.004\t\t0.005\n", "Line 2: a trace value (a value with a PQL) needs an MDL.")]
