@@ -13,7 +13,7 @@ using Xunit;
 namespace Belrilin.Tests
 {
     /// <summary>
-    /// The Date Ranges window (issue 7) on a file opened by Program.openThisFile: Arsenic, Chloride at
+    /// The Date Ranges window on a file opened by Program.openThisFile: Arsenic, Chloride at
     /// MW-1 (upgradient), MW-2, MW-3 on 16 quarterly dates from 2/15/2015; Chloride at MW-1 rises first.
     /// </summary>
     [Collection("Program statics")]

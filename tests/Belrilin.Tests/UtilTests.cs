@@ -9,7 +9,7 @@ using Xunit;
 namespace Belrilin.Tests
 {
     /// <summary>
-    /// Start-up rules of Util, Log and ini, the message boxes' answers, the error path of issue 9
+    /// Start-up rules of Util, Log and ini, the message boxes' answers, the error path
     /// (copyStatsLog) and the helpers the open, save and append jobs rest on. Program's statics are
     /// shared, hence the collection.
     /// </summary>
@@ -40,7 +40,7 @@ namespace Belrilin.Tests
             Assert.DoesNotMatch(@"[<>:""/\\|?*]", name);
             File.WriteAllText(Path.Combine(dir, name), "x");
             Assert.True(File.Exists(inUse));
-            // The .mdb branch of openThisFile (P:4695) cuts the tag at its start.
+            // The .mdb branch of openThisFile cuts the tag at its start.
             string mdb = Util.SetDotBelrilinFileIsInUse(dir + @"\Old.mdb", true);
             Assert.Equal(dir + @"\Old.mdb", mdb.Remove(mdb.IndexOf("(in use by Belrilin on ")) + ".mdb");
         }
@@ -113,7 +113,7 @@ namespace Belrilin.Tests
             File.WriteAllText(data, "zip");
             Directory.CreateDirectory(Util_("Plant9"));
             File.Delete(Util_("Plant9_error_Belrilin_ext"));
-            string marker = "issue 9 " + Guid.NewGuid();
+            string marker = "copyStatsLog " + Guid.NewGuid();
             Log.log(marker);
             Program.strOriginalFileName = data;
             Program.copyStatsLog();

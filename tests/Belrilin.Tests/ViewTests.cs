@@ -11,7 +11,7 @@ using Xunit;
 namespace Belrilin.Tests
 {
     /// <summary>
-    /// The main window (issue 5) on a small data file opened through Program.openThisFile:
+    /// The main window on a small data file opened through Program.openThisFile:
     /// Arsenic (mg/L) and Benzene (ug/L) at MW-1 (upgradient), MW-2 and MW-3 on three dates.
     /// Arsenic: MW-1 detects only, MW-2 non-detects only, MW-3 non-detects then a detect on the
     /// latest date. Benzene: MW-2 a detect on the first date only, all else non-detects.
