@@ -60,7 +60,7 @@ namespace Belrilin
         public static object genericObject3 = null;
 
         public static View vwCurrentView = null;
-        private static string strCurrentViewName = "Default View";
+        private static string strCurrentViewName = DEFAULT_VIEW_NAME;
         public static DataStore dsInactiveData = null;
         public static DataStore viewDataSet = null;
         public static DataStore gValues = null;
@@ -115,8 +115,8 @@ namespace Belrilin
         public static string strMP = "Well";
         public static Color clrDefaultIntraColor = Color.DarkBlue;
         public static Color clrBarColor = Color.Cyan;
-        public static GraphicsServer.GSNet.Charting.SymbolShape ssDefaultSymbol = (GraphicsServer.GSNet.Charting.SymbolShape)3;
-        public static GraphicsServer.GSNet.Charting.SymbolShape ssDefaultSymbolTurned = (GraphicsServer.GSNet.Charting.SymbolShape)0;
+        public static GraphicsServer.GSNet.Charting.SymbolShape ssDefaultSymbol = GraphicsServer.GSNet.Charting.SymbolShape.FilledDiamond;
+        public static GraphicsServer.GSNet.Charting.SymbolShape ssDefaultSymbolTurned = GraphicsServer.GSNet.Charting.SymbolShape.Asterisk;
         public static string menuItemNameLowerCase = "";
         public static byte numSigDigits = 0;
 
@@ -1482,14 +1482,14 @@ namespace Belrilin
                             // removes the original plus the other two. When the first two
                             // resamples tie for lowest, the first one is removed as well, so
                             // exactly one is kept.
-                            bool bRemoveTheOriginal = true;
+                            bool bRemoveTheFirst = true;
                             bool bRemoveTheMiddle = true;
                             if (i < gValues.Count - 2 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R") &&
                                                          gValues[i + 2].MPIndex == iMPIndex && gValues[i + 2].userFlags.ToUpper().Contains("R"))
                             {
                                 if (gValues[i].ToDouble() <= gValues[i + 1].ToDouble() && gValues[i].ToDouble() <= gValues[i + 2].ToDouble())
                                 {
-                                    bRemoveTheOriginal = false;
+                                    bRemoveTheFirst = false;
                                 }
                                 if (gValues[i + 1].ToDouble() <= gValues[i].ToDouble() && gValues[i + 1].ToDouble() <= gValues[i + 2].ToDouble())
                                 {
@@ -1498,16 +1498,16 @@ namespace Belrilin
                                 // With a tie between the first and middle resample, both flags
                                 // would be false; forcing the first to be removed leaves the
                                 // middle as the single survivor.
-                                if (!bRemoveTheOriginal && !bRemoveTheMiddle)
+                                if (!bRemoveTheFirst && !bRemoveTheMiddle)
                                 {
-                                    bRemoveTheOriginal = true;
+                                    bRemoveTheFirst = true;
                                 }
                                 // The top resample is removed whenever one of the first two is
                                 // kept, which leaves exactly one kept value in every case.
-                                bool bRemoveTheTop = !bRemoveTheOriginal || !bRemoveTheMiddle;
-                                Log.log(gValues[i].MP.strName + ": automatic handling of resamples (1 of 4 plan) removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher two resamples = " + (bRemoveTheOriginal ? gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")" : "") + (bRemoveTheMiddle ? (bRemoveTheOriginal ? ", " : "") + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")" : "") + (bRemoveTheTop ? ", " + gValues[i + 2].ToDouble() + " (" + gValues[i + 2].date.ToShortDateString() + ")" : ""));
+                                bool bRemoveTheTop = !bRemoveTheFirst || !bRemoveTheMiddle;
+                                Log.log(gValues[i].MP.strName + ": automatic handling of resamples (1 of 4 plan) removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher two resamples = " + (bRemoveTheFirst ? gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")" : "") + (bRemoveTheMiddle ? (bRemoveTheFirst ? ", " : "") + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")" : "") + (bRemoveTheTop ? ", " + gValues[i + 2].ToDouble() + " (" + gValues[i + 2].date.ToShortDateString() + ")" : ""));
                                 alstRemove.Add(i - 1);
-                                if (bRemoveTheOriginal)
+                                if (bRemoveTheFirst)
                                 {
                                     alstRemove.Add(i);
                                 }
@@ -1556,49 +1556,49 @@ namespace Belrilin
                                 return;
                             }
                             // 2 of 4 keeps the median of three resamples and drops the original.
-                            // Each "keep" flag marks the highest or the lowest resample, and the
+                            // Each flag marks the highest or the lowest resample, and the
                             // flagged ones are removed. For example, resamples 2, 5 and 3 keep 3.
-                            bool bKeepTheOriginal = false;
-                            bool bKeepTheMiddle = false;
-                            bool bKeepTheTop = false;
+                            bool bFirstIsExtreme = false;
+                            bool bMiddleIsExtreme = false;
+                            bool bTopIsExtreme = false;
                             if (i < gValues.Count - 2 && gValues[i + 1].MPIndex == iMPIndex && gValues[i + 1].userFlags.ToUpper().Contains("R") &&
                                 gValues[i + 2].MPIndex == iMPIndex && gValues[i + 2].userFlags.ToUpper().Contains("R"))
                             {
                                 if (gValues[i].ToDouble() >= gValues[i + 1].ToDouble() && gValues[i].ToDouble() >= gValues[i + 2].ToDouble())
                                 {
-                                    bKeepTheOriginal = true;
+                                    bFirstIsExtreme = true;
                                 }
                                 if (gValues[i].ToDouble() <= gValues[i + 1].ToDouble() && gValues[i].ToDouble() <= gValues[i + 2].ToDouble())
                                 {
-                                    bKeepTheOriginal = true;
+                                    bFirstIsExtreme = true;
                                 }
                                 if (gValues[i + 1].ToDouble() > gValues[i].ToDouble() && gValues[i + 1].ToDouble() >= gValues[i + 2].ToDouble())
                                 {
-                                    bKeepTheMiddle = true;
+                                    bMiddleIsExtreme = true;
                                 }
                                 if (gValues[i + 1].ToDouble() < gValues[i].ToDouble() && gValues[i + 1].ToDouble() <= gValues[i + 2].ToDouble())
                                 {
-                                    bKeepTheMiddle = true;
+                                    bMiddleIsExtreme = true;
                                 }
                                 if (gValues[i + 2].ToDouble() > gValues[i].ToDouble() && gValues[i + 2].ToDouble() > gValues[i + 1].ToDouble())
                                 {
-                                    bKeepTheTop = true;
+                                    bTopIsExtreme = true;
                                 }
                                 if (gValues[i + 2].ToDouble() < gValues[i].ToDouble() && gValues[i + 2].ToDouble() < gValues[i + 1].ToDouble())
                                 {
-                                    bKeepTheTop = true;
+                                    bTopIsExtreme = true;
                                 }
-                                Log.log(gValues[i].MP.strName + ": automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher and lower resamples = " + (bKeepTheOriginal ? gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")" : "") + (bKeepTheMiddle ? (bKeepTheOriginal ? ", " : "") + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")" : "") + (bKeepTheTop ? ", " + gValues[i + 2].ToDouble() + " (" + gValues[i + 2].date.ToShortDateString() + ")" : ""));
+                                Log.log(gValues[i].MP.strName + ": automatic handling of resamples removing the original sample = " + gValues[i - 1].ToDouble() + " (" + gValues[i - 1].date.ToShortDateString() + ") and the higher and lower resamples = " + (bFirstIsExtreme ? gValues[i].ToDouble() + " (" + gValues[i].date.ToShortDateString() + ")" : "") + (bMiddleIsExtreme ? (bFirstIsExtreme ? ", " : "") + gValues[i + 1].ToDouble() + " (" + gValues[i + 1].date.ToShortDateString() + ")" : "") + (bTopIsExtreme ? ", " + gValues[i + 2].ToDouble() + " (" + gValues[i + 2].date.ToShortDateString() + ")" : ""));
                                 alstRemove.Add(i - 1);
-                                if (bKeepTheOriginal)
+                                if (bFirstIsExtreme)
                                 {
                                     alstRemove.Add(i);
                                 }
-                                if (bKeepTheMiddle)
+                                if (bMiddleIsExtreme)
                                 {
                                     alstRemove.Add(i + 1);
                                 }
-                                if (bKeepTheTop)
+                                if (bTopIsExtreme)
                                 {
                                     alstRemove.Add(i + 2);
                                 }
@@ -1691,7 +1691,7 @@ namespace Belrilin
                 {
                     if (!bBatchMode)
                     {
-                        currentConstituent = (string)vwCurrentView.Controls["cmbxConstituent"].Text;
+                        currentConstituent = vwCurrentView.Controls["cmbxConstituent"].Text;
                         if (strCurrentConstituent == null || strCurrentConstituent == "- PLEASE SELECT CONSTITUENT -" ||
                          strCurrentConstituent == View.multConsts || strCurrentConstituent == "")
                         {
@@ -1784,7 +1784,7 @@ namespace Belrilin
                     alstDateParams = new List<object>();
                 }
 
-                bool bViewEventFired = false;
+                bool bCalledFromDateRanges = false;
                 // The caller is found through the stack trace. Only when called from
                 // DateRanges.mnuOther_Click (or in the batch case below) are flag exclusions put
                 // into the SQL itself; otherwise flagged rows are read and deactivated later, so
@@ -1793,11 +1793,11 @@ namespace Belrilin
                 if (st.GetFrame(1).GetMethod().ReflectedType.AssemblyQualifiedName.Contains("Belrilin.DateRanges") &&
                     st.GetFrame(1).GetMethod().Name == "mnuOther_Click")
                 {
-                    bViewEventFired = true;
+                    bCalledFromDateRanges = true;
                 }
                 if (optionsInUse.tbxExcludeFlags.Text != "")
                 {
-                    if (bViewEventFired || (bBatchMode && !optionsInUse.cbxShowDeselectedValuesTS.Checked && !optionsInUse.cbxShowDeselectedValuesDataPages.Checked))
+                    if (bCalledFromDateRanges || (bBatchMode && !optionsInUse.cbxShowDeselectedValuesTS.Checked && !optionsInUse.cbxShowDeselectedValuesDataPages.Checked))
                     {
                         // A leading "-" inverts the meaning: only values whose flags contain each
                         // listed character are selected.
@@ -1995,7 +1995,7 @@ namespace Belrilin
                         strDatCritSel = "AND False ";
                         alstDateParams = new List<object>();
                     }
-                    if (optionsInUse.tbxExcludeFlags.Text != "" && (bViewEventFired || (bBatchMode && !optionsInUse.cbxShowDeselectedValuesTS.Checked && !optionsInUse.cbxShowDeselectedValuesDataPages.Checked)))
+                    if (optionsInUse.tbxExcludeFlags.Text != "" && (bCalledFromDateRanges || (bBatchMode && !optionsInUse.cbxShowDeselectedValuesTS.Checked && !optionsInUse.cbxShowDeselectedValuesDataPages.Checked)))
                     {
                         foreach (char c in optionsInUse.tbxExcludeFlags.Text.TrimStart('-').ToUpper())
                         {
@@ -2193,13 +2193,13 @@ namespace Belrilin
         private static DataPoint combineDups(DataStore dups)
         {
             bool bNDsOnly = true;
-            bool bTraceOrDetectsOnly = true;
+            bool bNDsOrTracesOnly = true;
             float fLargestMDL = -999;
             float fLargestPQL = -999;
             double dLargestObserved = -999;
             double dRunningTotal = 0;
             Trace tLargestObservedTrace = null;
-            DataPoint dpLargestObservedNonTrace = null;
+            DataPoint dpLastDetect = null;
             String strUserFlags = "";
             string exclF = optionsInUse.tbxExcludeFlags.Text.ToLower();
             bool bGoodValueExists = false;
@@ -2282,8 +2282,8 @@ namespace Belrilin
                     dRunningTotal += dp.ToDouble();
                     if (!(dp is NonDetect))
                     {
-                        bTraceOrDetectsOnly = false;
-                        dpLargestObservedNonTrace = dp;
+                        bNDsOrTracesOnly = false;
+                        dpLastDetect = dp;
                     }
                     // An exact type check is needed because a Trace is also a NonDetect, and a
                     // Trace must clear bNDsOnly.
@@ -2304,11 +2304,11 @@ namespace Belrilin
                         {
                             fLargestMDL = ((Trace)dp).MDL;
                         }
-                        if (((Trace)dp).PQL > fLargestPQL)      // fLargestPQL only used when bTraceOrDetectsOnly
+                        if (((Trace)dp).PQL > fLargestPQL)      // fLargestPQL only used when bNDsOrTracesOnly
                         {
                             fLargestPQL = ((Trace)dp).PQL;
                         }
-                        if (dp.observed > dLargestObserved)     // dLargestObserved only when bTraceOrDetectsOnly
+                        if (dp.observed > dLargestObserved)     // dLargestObserved only when bNDsOrTracesOnly
                         {
                             dLargestObserved = dp.observed;
                         }
@@ -2328,7 +2328,7 @@ namespace Belrilin
                 ((NonDetect)dups[0]).userFlags = strUserFlags;
                 return dups[0];
             }
-            if (bTraceOrDetectsOnly)
+            if (bNDsOrTracesOnly)
             {
                 tLargestObservedTrace.MDL = fLargestMDL;
                 tLargestObservedTrace.PQL = fLargestPQL;
@@ -2340,14 +2340,14 @@ namespace Belrilin
             // are not; every other combination uses the mean. For example, detects 2 and 4 give 3.
             if (!optionsInUse.rbtnIndividualObservations.Checked && optionsInUse.rbtnMedianOfEach.Checked)     // not individual, so mean or median
             {
-                dpLargestObservedNonTrace.observed = Stats.median(dups.toDoubleArray(false));
+                dpLastDetect.observed = Stats.median(dups.toDoubleArray(false));
             }
             else     // user wants mean
             {
-                dpLargestObservedNonTrace.observed = dRunningTotal / dups.Count;
+                dpLastDetect.observed = dRunningTotal / dups.Count;
             }
-            dpLargestObservedNonTrace.userFlags = strUserFlags;
-            return dpLargestObservedNonTrace;
+            dpLastDetect.userFlags = strUserFlags;
+            return dpLastDetect;
         }
 
         /// <summary>
@@ -2380,12 +2380,11 @@ namespace Belrilin
                     string strStart = strRange.Split('-')[0];
                     string strEnd = strRange.Split('-')[1].Replace(",", "");
 
-                    DateTime dtEnd = DateTime.MaxValue;
-                    DateTime dtStart;
-                    // The out variables are swapped on purpose: dtStart receives the range end,
-                    // which becomes the background cutoff, and dtEnd receives the range start,
-                    // below which values are dropped.
-                    if (!DateTime.TryParse(strEnd, out dtStart) || !DateTime.TryParse(strStart, out dtEnd))
+                    DateTime dtRangeStart = DateTime.MaxValue;
+                    DateTime dtRangeEnd;
+                    // The range end becomes the background cutoff; values before the range start
+                    // are dropped.
+                    if (!DateTime.TryParse(strEnd, out dtRangeEnd) || !DateTime.TryParse(strStart, out dtRangeStart))
                     {
                         Util.errorWithEmailOption("Invalid date(s) found in stored background date ranges!");
                     }
@@ -2395,7 +2394,7 @@ namespace Belrilin
                     // into the freed slot.
                     for (int i = p.Count; i > 0; i--)
                     {
-                        if (p[i - 1].date < dtEnd)
+                        if (p[i - 1].date < dtRangeStart)
                         {
                             p[i - 1].active = false;
                             dsInactiveData.Add(p[i - 1]);
@@ -2407,7 +2406,7 @@ namespace Belrilin
                     {
                         Log.log("ERROR: all data are prior to start date of intrawell background date range.", Log.LogPriority.f_alsoBatchLogOrDialog);
                     }
-                    dtLastBackgroundDate = dtStart;
+                    dtLastBackgroundDate = dtRangeEnd;
                 }
             }
             p.sort(DataPointComparer.SortOrder.Date);
@@ -2492,9 +2491,9 @@ namespace Belrilin
                     string strStart = strRange.Split('-')[0];
                     string strEnd = strRange.Split('-')[1].Replace(",", "");
 
-                    DateTime dtEnd = DateTime.MaxValue;
-                    DateTime dtStart;
-                    if (!DateTime.TryParse(strEnd, out dtStart) || !DateTime.TryParse(strStart, out dtEnd))
+                    DateTime dtRangeStart = DateTime.MaxValue;
+                    DateTime dtRangeEnd;
+                    if (!DateTime.TryParse(strEnd, out dtRangeEnd) || !DateTime.TryParse(strStart, out dtRangeStart))
                     {
                         Util.errorWithEmailOption("Invalid date(s) found in stored background date ranges!");
                     }
@@ -2502,7 +2501,7 @@ namespace Belrilin
                     Log.log("Using background date range " + strStart + "-" + strEnd);
                     for (int i = p.Count; i > 0; i--)
                     {
-                        if (p[i - 1].date < dtEnd)
+                        if (p[i - 1].date < dtRangeStart)
                         {
                             p[i - 1].active = false;
                             p.RemoveAt(i - 1);
@@ -2516,7 +2515,7 @@ namespace Belrilin
                     {
                         Log.log("ERROR: all data are prior to start date of intrawell background date range.", Log.LogPriority.f_alsoBatchLogOrDialog);
                     }
-                    dtLastBackgroundDate = dtStart;
+                    dtLastBackgroundDate = dtRangeEnd;
                 }
             }
 
@@ -4969,7 +4968,7 @@ www.stats-vendor.example");
             float fTopMargin = getFloatFromINI("TEXT_REPORT", "TOP_MARGIN", 0);
             float fTopMarginBody = getFloatFromINI("TEXT_REPORT", "TOP_MARGIN_BODY", 70);
             float fLeftMarginBody = getFloatFromINI("TEXT_REPORT", "LEFT_MARGIN_BODY", 70);
-            int iLineNo = getIntFromINI("TEXT_REPORT", "LINES", 70);
+            int iLinesPerPage = getIntFromINI("TEXT_REPORT", "LINES", 70);
             Graphics g = ev.Graphics;
             g.FillRectangle(new SolidBrush(Color.White), g.VisibleClipBounds);
 
@@ -5010,7 +5009,7 @@ www.stats-vendor.example");
                 fTopMarginBody = fTopMarginBody + fMargin;
                 // Wide margins shorten the page in proportion: a 5% margin takes 10% of the lines,
                 // so 70 becomes 63.
-                iLineNo -= (int)(iLineNo * fMarginPercent / 50);
+                iLinesPerPage -= (int)(iLinesPerPage * fMarginPercent / 50);
             }
 
             // Print the header - use ini settings to set font type, size, etc.
@@ -5030,7 +5029,7 @@ www.stats-vendor.example");
             g.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black, 0.5F), 0, fTopMarginBody - 8, 850, fTopMarginBody - 8);
             int iCounter = 1;
             // iCounter starts at 1, so one line is left blank under the header rule.
-            while (iRowNo < ((ArrayList)genericObject).Count && iCounter < iLineNo)     // also leave for header
+            while (iRowNo < ((ArrayList)genericObject).Count && iCounter < iLinesPerPage)     // also leave for header
             {
                 g.DrawString((string)((ArrayList)genericObject)[iRowNo++], f, System.Drawing.Brushes.Black, new PointF(fLeftMargin, iCounter++ * fLineHeight + fTopMarginBody + fLineHeight));
             }
