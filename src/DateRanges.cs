@@ -334,8 +334,7 @@ namespace Belrilin
             btnSetOverall.Enabled = btnSetBackground.Enabled;
             btnOther.Enabled = true;
             bool ranges = intBGCount > 0 || intOverallCount > 0;
-            ToolStripMenuItem otherMenuStrip_RemoveTrends = (ToolStripMenuItem)otherMenuStrip.Items["otherMenuStrip_RemoveTrends"];
-            otherMenuStrip_RemoveTrends.Enabled = ranges;
+            ((ToolStripMenuItem)otherMenuStrip.Items["otherMenuStrip_RemoveTrends"]).Enabled = ranges;
             ((ToolStripMenuItem)otherMenuStrip.Items["otherMenuStrip_BackgroundEQOverall"]).Enabled = intOverallCount > 0;
             ((ToolStripMenuItem)otherMenuStrip.Items["otherMenuStrip_OverallEQBackground"]).Enabled = intBGCount > 0;
             ((ToolStripMenuItem)otherMenuStrip.Items["otherMenuStrip_Replace"]).Enabled = ranges;
@@ -547,7 +546,7 @@ namespace Belrilin
             }
             string currMP = "";
             string currConst = "";
-            string currConstActual = "";
+            string currMPName = "";
             StreamReader sr = new StreamReader(fn);
 
             treeviewGroup.BeginUpdate();
@@ -573,7 +572,7 @@ namespace Belrilin
                 }
                 // Pairs are matched by the first word only, so the saved line replaces the whole
                 // node text, ranges included.
-                currConstActual = currMP.Split(' ')[0].ToLower();
+                currMPName = currMP.Split(' ')[0].ToLower();
 
                 //apply what you got
                 foreach (TreeNode tnC in treeviewGroup.Nodes)
@@ -582,7 +581,7 @@ namespace Belrilin
                     {
                         foreach (TreeNode tn in tnC.Nodes)
                         {
-                            if (tn.Text.Split(' ')[0].ToLower() == currConstActual)
+                            if (tn.Text.Split(' ')[0].ToLower() == currMPName)
                             {
                                 treeviewGroup.Nodes[tnC.Index].Nodes[tn.Index].Text = currMP;
                                 break;

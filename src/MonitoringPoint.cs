@@ -37,16 +37,16 @@ namespace Belrilin {
 			try {
 				foreach(int i in Program.gValues.selectedMPIndices()) {
 					int nSubstituted   = 0;
-                    MonitoringPoint mp = (MonitoringPoint)ampMPs[i];
-                    DataStore dsMP     = (DataStore)Program.gValues.getThisMP(i);
+                    MonitoringPoint mp = ampMPs[i];
+                    DataStore dsMP     = Program.gValues.getThisMP(i);
 					if (bIntrawell) Program.adjustDataForIntraSAFE(ref dsMP);
-					dsMP               = (DataStore)dsMP.getActiveData();
+					dsMP               = dsMP.getActiveData();
 					if (dsMP.Count == 0) continue;
 					foreach(DataPoint dp in dsMP) {
 						if (dp is NonDetect) nSubstituted++;
 					}
 					double dpctSubstituted = 100.0 * ((double)nSubstituted / (double)dsMP.Count);
-					Log.log(mp.strName + " " + ((double)dpctSubstituted).ToString() + "% NDs" + (dpctSubstituted < 15.0 ? "; using simple substitution" : "; Non-detect substitution = RL") + " (pending further processing)");
+					Log.log(mp.strName + " " + dpctSubstituted.ToString() + "% NDs" + (dpctSubstituted < 15.0 ? "; using simple substitution" : "; Non-detect substitution = RL") + " (pending further processing)");
 					mp.bUsingSimpleSubstitution = dpctSubstituted < 15.0;
 				}
 			} catch (Exception) { Log.log("Exception in DataStore.SetupbUsingSimpleSubstitutionForIntrawell()"); }
@@ -60,19 +60,19 @@ namespace Belrilin {
         }
 		public static bool unserializeMPArray(string fn1, string fn2) {
 			try {
-				IgnoreAssemblyVersionBinder abb = new IgnoreAssemblyVersionBinder();
+				IgnoreAssemblyVersionBinder binder = new IgnoreAssemblyVersionBinder();
 				using (Stream st = File.Open(fn1, FileMode.Open)) {
 					BinaryFormatter bf = new BinaryFormatter();
-					bf.Binder = abb;
+					bf.Binder = binder;
 					if (fn1.EndsWith("sso1")) {
-                        MonitoringPoint[] otherware = (MonitoringPoint[])bf.Deserialize(st);
-                        foreach (MonitoringPoint t in otherware)
+                        MonitoringPoint[] ampStored = (MonitoringPoint[])bf.Deserialize(st);
+                        foreach (MonitoringPoint mpStored in ampStored)
                         {
-                            for (int monitoringpoint = 0; monitoringpoint < ampMPs.Length; monitoringpoint++)
+                            for (int i = 0; i < ampMPs.Length; i++)
                             {
-                                if (t.strName == ampMPs[monitoringpoint].strName)
+                                if (mpStored.strName == ampMPs[i].strName)
                                 {
-                                    ampMPs[monitoringpoint] = t.Clone();
+                                    ampMPs[i] = mpStored.Clone();
                                     break;
                                 }
                             }
@@ -87,7 +87,7 @@ namespace Belrilin {
 				if (File.Exists(fn2)) {
 					using (Stream st = File.Open(fn2, FileMode.Open)) {
 						BinaryFormatter bf = new BinaryFormatter();
-						bf.Binder = abb;
+						bf.Binder = binder;
 						strCensoredFlags = (string)bf.Deserialize(st);
 					}				
 				} else {
@@ -103,13 +103,13 @@ namespace Belrilin {
 			}                                                 
 		}
 		public static void setupMPArray(bool bForceFullReset) {
-			StreamWriter sr = null; 
+			StreamWriter sw = null; 
 			// A locations file that cannot be read is rebuilt from the database below.
 			if (!bForceFullReset && File.Exists(strSerializedFile) && !MPsHaveChanged() && unserializeMPArray(strSerializedFile, strSerializedFile2)) {
 				return;
 			}
 			try {
-				using(sr = new StreamWriter(Application.StartupPath + @"\util\" + Program.currentDataFile + @"\mp.dat")) {
+				using(sw = new StreamWriter(Application.StartupPath + @"\util\" + Program.currentDataFile + @"\mp.dat")) {
 					using (OleDbConnection conn = new OleDbConnection(Program.dbConnectString)) {
 						conn.Open();
 						OleDbCommand command;
@@ -121,7 +121,7 @@ namespace Belrilin {
 							int mpIndex = 0;
 							while (r.Read()){
 								ampMPs[mpIndex] = new MonitoringPoint(r.GetString(1), r.GetString(2));
-								sr.Write(ampMPs[mpIndex].strname + ampMPs[mpIndex].strGradient);
+								sw.Write(ampMPs[mpIndex].strname + ampMPs[mpIndex].strGradient);
 								mpIndex++;
 							}
 						}
@@ -136,7 +136,7 @@ namespace Belrilin {
                 SerializeMPArray(strSerializedFile, strSerializedFile2);
 			} 
 			catch (Exception bad) { Log.log("Error initializing Monitorning Points from database. " + bad.Message); } 
-			finally { if (sr != null) sr.Close(); }
+			finally { if (sw != null) sw.Close(); }
 		}
 		public static int getNextFreeID() {
 			object o;
@@ -202,15 +202,15 @@ namespace Belrilin {
 			newamp[i] = newMP;
 			MonitoringPoint.ampMPs = newamp;
 			foreach(DataPoint dp in pData) {
-				DataPoint newDataPointX = (DataPoint)dp.clone();
+				DataPoint newDataPointX = dp.clone();
 				newDataPointX.MPIndex = MonitoringPoint.ampMPs.Length - 1;
 				Program.gValues.Add(newDataPointX);
 			}
 		}
 		public static object[] MPsFormattedForListBox() {
 			object[] mps = new object[MonitoringPoint.ampMPs.Length];
-			for (int mp = 0; mp < ampMPs.Length; mp++) 
-				mps[mp] = ampMPs[mp].strName;
+			for (int i = 0; i < ampMPs.Length; i++) 
+				mps[i] = ampMPs[i].strName;
 			return mps;
 		}
 		public static bool MPsHaveChanged() {
