@@ -223,73 +223,73 @@ public partial class View : Form
 		{
 			File.Copy(fileName, Application.StartupPath + "\\util\\archive\\srctxt.rwd", overwrite: true);
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 2: " + ex2.ToString());
+			Log.log("'Rewind' backup failed 2: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(MonitoringPoint.strSerializedFile, Application.StartupPath + "\\util\\archive\\locbin.rwd", overwrite: true);
 		}
-		catch (Exception ex3)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 3: " + ex3.ToString());
+			Log.log("'Rewind' backup failed 3: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi1", Application.StartupPath + "\\util\\archive\\vi1.rwd", overwrite: true);
 		}
-		catch (Exception ex4)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 4: " + ex4.ToString());
+			Log.log("'Rewind' backup failed 4: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi2", Application.StartupPath + "\\util\\archive\\vi2.rwd", overwrite: true);
 		}
-		catch (Exception ex5)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 5: " + ex5.ToString());
+			Log.log("'Rewind' backup failed 5: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi3", Application.StartupPath + "\\util\\archive\\vi3.rwd", overwrite: true);
 		}
-		catch (Exception ex6)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 6: " + ex6.ToString());
+			Log.log("'Rewind' backup failed 6: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi4", Application.StartupPath + "\\util\\archive\\vi4.rwd", overwrite: true);
 		}
-		catch (Exception ex7)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 7: " + ex7.ToString());
+			Log.log("'Rewind' backup failed 7: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi5", Application.StartupPath + "\\util\\archive\\vi5.rwd", overwrite: true);
 		}
-		catch (Exception ex8)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 8: " + ex8.ToString());
+			Log.log("'Rewind' backup failed 8: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vi6", Application.StartupPath + "\\util\\archive\\vi6.rwd", overwrite: true);
 		}
-		catch (Exception ex9)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 9: " + ex9.ToString());
+			Log.log("'Rewind' backup failed 9: " + ex.ToString());
 		}
 		try
 		{
 			File.Copy(Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\" + Program.currentViewName + ".vj4", Application.StartupPath + "\\util\\archive\\vj4.rwd", overwrite: true);
 		}
-		catch (Exception ex10)
+		catch (Exception ex)
 		{
-			Log.log("'Rewind' backup failed 10: " + ex10.ToString());
+			Log.log("'Rewind' backup failed 10: " + ex.ToString());
 		}
 		// The dialog is only shown when loadFile succeeds.
 		FlatFile flatFile = new FlatFile(fileName);
@@ -398,17 +398,17 @@ public partial class View : Form
 	/// </summary>
 	public string copyInEmptyMDB()
 	{
-		string text = Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\working.mdb";
+		string strWorkingMDB = Application.StartupPath + "\\util\\" + Program.currentDataFile + "\\working.mdb";
 		try
 		{
-			File.Copy(Application.StartupPath + "\\empty.mdb", text, overwrite: true);
+			File.Copy(Application.StartupPath + "\\empty.mdb", strWorkingMDB, overwrite: true);
 		}
 		catch (Exception ex)
 		{
-			Util.error("Windows is not allowing creation of a file called " + text + ".  The response from Windows is as follows.\n\n" + ex.ToString());
+			Util.error("Windows is not allowing creation of a file called " + strWorkingMDB + ".  The response from Windows is as follows.\n\n" + ex.ToString());
 			return "";
 		}
-		return text;
+		return strWorkingMDB;
 	}
 
 	private void mnuFile_Import_BelrilinFormat_Click(object sender, EventArgs e)

@@ -495,10 +495,10 @@ namespace Belrilin
 			// New Hampshire [NHLIMIT]
 			else if (strMenuItemLowerCase.Contains("exceedinguserlimit"))
 			{
-				bool bOutlier = strMenuItemLowerCase.Contains("compliancelimit");
+				bool bComplianceLimits = strMenuItemLowerCase.Contains("compliancelimit");
 				bool bInitiallyFoundAtLeastOneLimit = false, bOmittingAnyConstitSinceWeLackLimits = false;
 
-				Log.log("Running Data Screening, Data Exceeding User-Entered Limits (" + (bOutlier ? "UCL/LCL" : "Adl. Limit") + ")", Log.LogPriority.e_alsoBatchLogWithBlankLineBefore);
+				Log.log("Running Data Screening, Data Exceeding User-Entered Limits (" + (bComplianceLimits ? "UCL/LCL" : "Adl. Limit") + ")", Log.LogPriority.e_alsoBatchLogWithBlankLineBefore);
 
 				Program.header = Program.getFromINI("TEXT_REPORT", "DATA_EXCEEDING_LIMIT_REPORT_TITLE", "Data Exceeding Fixed Limits");
 				((System.Collections.ArrayList)Program.genericObject).Add(strWells + " and " + strDates + " are selected.");
@@ -527,7 +527,7 @@ namespace Belrilin
 								OleDbCommand newCmd = newCn.CreateCommand();
 								newCmd.Parameters.AddWithValue("@name", Program.currentConstituent);
 								newCmd.CommandText = "SELECT additionalLimit FROM constituent WHERE name = ?";
-								if (bOutlier)
+								if (bComplianceLimits)
 								{
 									newCmd.CommandText = "SELECT LowerComplianceLimit FROM constituent WHERE name = ?";
 									try
@@ -541,7 +541,7 @@ namespace Belrilin
 									newCmd.CommandText = "SELECT ComplianceLimit FROM constituent WHERE name = ?";
 								}
 								dLimit = (double)newCmd.ExecuteScalar();
-								if (!bOutlier && dLimit != -999)
+								if (!bComplianceLimits && dLimit != -999)
 								{
 									newCmd.CommandText = "SELECT additionalLimitLabel FROM constituent WHERE name = ?";
 									objLimitLabel = newCmd.ExecuteScalar();
@@ -559,7 +559,7 @@ namespace Belrilin
 									OleDbCommand newCmd = newCn.CreateCommand();
 									newCmd.Parameters.AddWithValue("@cas", Program.currentConstituent);
 									newCmd.CommandText = "SELECT additionalLimit FROM constituent WHERE cas = ?";
-									if (bOutlier)
+									if (bComplianceLimits)
 									{
 										newCmd.CommandText = "SELECT LowerComplianceLimit FROM constituent WHERE cas = ?";
 										try
@@ -570,7 +570,7 @@ namespace Belrilin
 										newCmd.CommandText = "SELECT ComplianceLimit FROM constituent WHERE cas = ?";
 									}
 									dLimit = (double)newCmd.ExecuteScalar();
-									if (!bOutlier && dLimit != -999)
+									if (!bComplianceLimits && dLimit != -999)
 									{
 										newCmd.CommandText = "SELECT additionalLimitLabel FROM constituent WHERE cas = ?";
 										objLimitLabel = newCmd.ExecuteScalar();
@@ -592,7 +592,7 @@ namespace Belrilin
 							bInitiallyFoundAtLeastOneLimit = true;
 							((System.Collections.ArrayList)Program.genericObject).Add("");
 
-							if (bOutlier)
+							if (bComplianceLimits)
 								((System.Collections.ArrayList)Program.genericObject).Add(Program.currentConstituent + (dLimit != -999 ? ", Limit = " + dLimit + (dLimitLower == -999 ? " " + Util.getUnits(nUpper.Text) : "") : "") + (dLimitLower != -999 ? ", Lower Limit = " + dLimitLower + " " + Util.getUnits(nUpper.Text) : ""));
 							else
 								((System.Collections.ArrayList)Program.genericObject).Add(Program.currentConstituent + ", " + (((Convert.ToString(objLimitLabel) == "" || Convert.ToString(objLimitLabel) == " ") ? "Limit" : Convert.ToString(objLimitLabel)) + " = " + dLimit + " " + Util.getUnits(nUpper.Text)));
@@ -622,9 +622,9 @@ namespace Belrilin
 				if (bOmittingAnyConstitSinceWeLackLimits)
 				{
 					if (bInitiallyFoundAtLeastOneLimit)
-						Log.log("At least one selected constituent had no " + (bOutlier ? "UCL/LCL" : "Adl. Limit") + " defined in the database, and was skipped.", Log.LogPriority.d_alsoBatchLog);
+						Log.log("At least one selected constituent had no " + (bComplianceLimits ? "UCL/LCL" : "Adl. Limit") + " defined in the database, and was skipped.", Log.LogPriority.d_alsoBatchLog);
 					else
-						Log.log("No selected constituent had a limit value defined. To run this report, you must enter " + (bOutlier ? "Compliance Limit" : "Adl. Limit") + " values on the Constituents tab of the Data Editor (File->Edit Current Data File).", Log.LogPriority.d_alsoBatchLog);
+						Log.log("No selected constituent had a limit value defined. To run this report, you must enter " + (bComplianceLimits ? "Compliance Limit" : "Adl. Limit") + " values on the Constituents tab of the Data Editor (File->Edit Current Data File).", Log.LogPriority.d_alsoBatchLog);
 				}
 
 				// Two or fewer entries means the selection line and at most one other line were
@@ -633,7 +633,7 @@ namespace Belrilin
 				{
 					((System.Collections.ArrayList)Program.genericObject).Add("");
 					((System.Collections.ArrayList)Program.genericObject).Add("ERROR: no selected constituent had a limit value defined.");
-					((System.Collections.ArrayList)Program.genericObject).Add("Prior to running this report, you must enter " + (bOutlier ? "Compliance Limit" : "Adl. Limit") + " values (File->Edit Current Data File, Constituents tab).");
+					((System.Collections.ArrayList)Program.genericObject).Add("Prior to running this report, you must enter " + (bComplianceLimits ? "Compliance Limit" : "Adl. Limit") + " values (File->Edit Current Data File, Constituents tab).");
 				}
 			}
 			else
@@ -694,7 +694,7 @@ namespace Belrilin
         private void printTreeViewSelectionsEventHandler(object obj, PrintPageEventArgs ev)
         {
             // user-adjustable settings in belrilin.ini
-            float fFontSizeInLines = ini.TEXT_REPORT__LINE_HEIGHT;
+            float fLineHeight = ini.TEXT_REPORT__LINE_HEIGHT;
             float left = Program.getFloatFromINI("TEXT_REPORT", "LEFT_MARGIN", 0.0f);
             float top = Program.getFloatFromINI("TEXT_REPORT", "TOP_MARGIN", 0.0f);
             float top_body = Program.getFloatFromINI("TEXT_REPORT", "TOP_MARGIN_BODY", 70);
@@ -760,7 +760,7 @@ namespace Belrilin
             // iRowNo persists between calls, so each page resumes where the last one stopped.
             // genericObject must be a string[] here, not the ArrayList built above.
             while (iRowNo < ((string[])Program.genericObject).Length && cLine < cLines)
-                g.DrawString(((string[])Program.genericObject)[iRowNo++], fnt, Brushes.Black, new PointF(left, (cLine++ * fFontSizeInLines) + top_body + fFontSizeInLines)); // y value puts some visual padding between title and body
+                g.DrawString(((string[])Program.genericObject)[iRowNo++], fnt, Brushes.Black, new PointF(left, (cLine++ * fLineHeight) + top_body + fLineHeight)); // y value puts some visual padding between title and body
 
             // should we print another page (pass this info back to the DocumentPrint obj
             if (iRowNo < ((string[])Program.genericObject).Length)

@@ -583,9 +583,8 @@ namespace Belrilin
 
                     }
 
-                    // Program.header and the menu name are set as globals before the preview is
-                    // created, which suggests the print handler reads them rather than taking them
-                    // as arguments.
+                    // The print handler reads Program.header, so it is set before the preview is
+                    // created.
                     Output output = new Output();
                     Program.header = "100% Non-Detects";
                     Program.menuItemNameLowerCase = "deselect100ndswithreport";
