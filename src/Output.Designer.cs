@@ -30,9 +30,9 @@ namespace Belrilin
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnuPrintPreview = new System.Windows.Forms.ToolStripMenuItem();
-            this.pnlChart = new System.Windows.Forms.PictureBox();
+            this.pbxChart = new System.Windows.Forms.PictureBox();
             this.menuStrip1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pnlChart)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbxChart)).BeginInit();
             this.SuspendLayout();
             // 
             // menuStrip1
@@ -51,29 +51,29 @@ namespace Belrilin
             this.mnuPrintPreview.Text = "Print Preview...";
             this.mnuPrintPreview.Click += new System.EventHandler(this.mnuPrintPreview_Click);
             // 
-            // pnlChart
+            // pbxChart
             // 
-            this.pnlChart.BackColor = System.Drawing.Color.White;
-            this.pnlChart.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pnlChart.Location = new System.Drawing.Point(0, 24);
-            this.pnlChart.Name = "pnlChart";
-            this.pnlChart.Size = new System.Drawing.Size(900, 626);
-            this.pnlChart.TabIndex = 1;
-            this.pnlChart.TabStop = false;
-            this.pnlChart.Paint += new System.Windows.Forms.PaintEventHandler(this.pnlChart_Paint);
-            this.pnlChart.Resize += new System.EventHandler(this.pnlChart_Resize);
+            this.pbxChart.BackColor = System.Drawing.Color.White;
+            this.pbxChart.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pbxChart.Location = new System.Drawing.Point(0, 24);
+            this.pbxChart.Name = "pbxChart";
+            this.pbxChart.Size = new System.Drawing.Size(900, 626);
+            this.pbxChart.TabIndex = 1;
+            this.pbxChart.TabStop = false;
+            this.pbxChart.Paint += new System.Windows.Forms.PaintEventHandler(this.pbxChart_Paint);
+            this.pbxChart.Resize += new System.EventHandler(this.pbxChart_Resize);
             // 
             // Output
             // 
             this.ClientSize = new System.Drawing.Size(900, 650);
-            this.Controls.Add(this.pnlChart);
+            this.Controls.Add(this.pbxChart);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Output";
             this.Text = "Output";
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pnlChart)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbxChart)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -82,6 +82,6 @@ namespace Belrilin
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem mnuPrintPreview;
-        private System.Windows.Forms.PictureBox pnlChart;
+        private System.Windows.Forms.PictureBox pbxChart;
     }
 }

@@ -70,21 +70,21 @@ namespace Belrilin
             dtFrom = from != DateTime.MinValue ? from : dsPlotted.Cast<DataPoint>().Min(dp => dp.date);
             dtTo = to != DateTime.MaxValue ? to : dsPlotted.Cast<DataPoint>().Max(dp => dp.date);
             Text = strTitle + " - " + strConstituent;
-            pnlChart.Invalidate();
+            pbxChart.Invalidate();
         }
 
-        private void pnlChart_Paint(object sender, PaintEventArgs e)
+        private void pbxChart_Paint(object sender, PaintEventArgs e)
         {
             if (dsPlotted != null)
             {
                 e.Graphics.Clear(Color.White);
-                drawChart(e.Graphics, new RectangleF(0, 0, pnlChart.ClientSize.Width, pnlChart.ClientSize.Height));
+                drawChart(e.Graphics, new RectangleF(0, 0, pbxChart.ClientSize.Width, pbxChart.ClientSize.Height));
             }
         }
 
-        private void pnlChart_Resize(object sender, EventArgs e)
+        private void pbxChart_Resize(object sender, EventArgs e)
         {
-            pnlChart.Invalidate();
+            pbxChart.Invalidate();
         }
 
         private void mnuPrintPreview_Click(object sender, EventArgs e)
